@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+using Microsoft.Data.SqlClient;
+
+namespace ZALRANEX
+{
+    /// <summary>
+    /// One result-set column: its reader ordinal, its name, and the schema metadata matched to it
+    /// by name.
+    /// </summary>
+    public class SqlField
+    {
+        public int Index { get; set; }
+
+        public string? Name { get; set; }
+
+        public SqlFieldType? Type { get; set; }
+
+        /// <summary>
+        /// Reads Type, so Type must be set before this is used when scripting data.
+        /// </summary>
+        public bool RequiresEncapsulation => DoesTypeRequiresEncapsulation(Type.DataTypeName);
+
+        /// <summary>
+        /// Gets the SQL string value of the field in the supplied SqlDataeader.
+        /// </summary>
+        /// <param name="reader"></param>
+        /// <returns></returns>
+        public string GetStringRepresentationValue(SqlDataReader reader)
+        {
+            // Turns the current row's value into SQL literal text; DBNull becomes the unquoted
+            // keyword null.
+            if (reader.IsDBNull(Index))
+            {
+                return "null";
+            }
+            else if (RequiresEncapsulation)
+            {
+                // Single quotes are doubled so the value stays one literal, e.g. O'Brien becomes
+                // 'O''Brien'.
+                string escapedValue = reader[Name].ToString().Replace("'", "''");
+                return $"'{escapedValue}'";
+            }
+            else if (Type.DataTypeName == "bit")
+            {
+                // A bool would format as True or False, so bit is written as 1 or 0.
+                return $"{((bool)reader[Name] == true ? 1 : 0)}";
+            }
+            else if (Type.DataTypeName == "binary" || Type.DataTypeName == "varbinary" || Type.DataTypeName == "varbinarymax")
+            {
+                // Binary is written as an unquoted hex literal, e.g. bytes 1 and 171 give 0x01AB.
+                return Utilities.Conversion.BytesToHex((byte[])reader[Name]);
+            }
+            else
+            {
+                // All other types use the value's default string form, unquoted.
+                return $"{reader[Name]}";
+            }
+        }
+
+        /// <summary>
+        /// Builds one column definition for a CREATE TABLE, e.g. [Price] [decimal] (18,2). The type
+        /// name is lowercased before every comparison.
+        /// </summary>
+        public string FieldDML()
+        {
+            string dataTypeName = Type.DataTypeName.ToLower();
+
+            if (dataTypeName == "char" || dataTypeName == "nchar" || dataTypeName == "nvarchar" || dataTypeName == "varchar")
+            {
+                // A ColumnSize of int.MaxValue marks a max-length column, which is written as
+                // (max).
+                if (Type.ColumnSize == int.MaxValue)
+                {
+                    return $"[{Name}] [{dataTypeName}](max)";
+                }
+                // For example, nvarchar with ColumnSize 50 gives [Name] [nvarchar](50).
+                return $"[{Name}] [{dataTypeName}]({Type.ColumnSize})";
+            }
+            else if (dataTypeName == "binary" || dataTypeName == "varbinary")
+            {
+                if (Type.ColumnSize == int.MaxValue)
+                {
+                    return $"[{Name}] [{dataTypeName}](max)";
+                }
+                return $"[{Name}] [{dataTypeName}]({Type.ColumnSize})";
+            }
+            else if (dataTypeName == "varcharmax")
+            {
+                return $"[{Name}] [varchar](max)";
+            }
+            else if (dataTypeName == "nvarcharmax")
+            {
+                return $"[{Name}] [nvarchar](max)";
+            }
+            else if (dataTypeName == "datetime2")
+            {
+                // The datetime2 precision comes from NumericScale, e.g. scale 7 gives [datetime2]
+                // (7).
+                return $"[{Name}] [{dataTypeName}] ({Type.NumericScale})";
+            }
+            else if (dataTypeName == "decimal")
+            {
+                return $"[{Name}] [{dataTypeName}] ({Type.NumericPrecision},{Type.NumericScale})";
+            }
+            else if (
+                dataTypeName == "date" || dataTypeName == "bit" || dataTypeName == "int" || dataTypeName == "bigint" || dataTypeName == "money"
+                || dataTypeName == "smallmoney" || dataTypeName == "smallint" || dataTypeName == "tinyint" || dataTypeName == "float" || dataTypeName == "image"
+                || dataTypeName == "bigint" || dataTypeName == "sql_variant" || dataTypeName == "time"
+                || dataTypeName == "datetime" || dataTypeName == "smalldatetime" || dataTypeName == "datetimeoffset" || dataTypeName == "ntext"
+                || dataTypeName == "text" || dataTypeName == "uniqueidentifier" || dataTypeName == "xml")
+            {
+                return $"[{Name}] [{dataTypeName}]";
+            }
+            else if (dataTypeName.EndsWith("hierarchyid"))
+            {
+                return "[" + Name + "] [hierarchyid]";
+            }
+            else if (dataTypeName.Contains('.'))
+            {
+                // Only the last segment is kept, unbracketed, e.g. dbo.phone gives phone.
+                var split = dataTypeName.Split('.');
+                return "[" + Name + $"] {split[split.Count() - 1]}";
+            }
+            else
+            {
+                // Unrecognized type names are emitted as they are, without brackets.
+                return "[" + Name + $"] {dataTypeName}";
+            }
+        }
+
+        /// <summary>
+        /// Lists the types whose data values are quoted. The comparison ignores case, and dotted or
+        /// hierarchyid names also count.
+        /// </summary>
+        public static bool DoesTypeRequiresEncapsulation(string typeName)
+        {
+            typeName = typeName.ToLower();
+            return typeName == "char" || typeName == "date" || typeName == "time" || typeName == "datetime"
+                || typeName == "datetime2" || typeName == "smalldatetime" || typeName == "datetimeoffset"
+                || typeName == "nchar" || typeName == "ntext" || typeName == "nvarchar" || typeName == "nvarcharmax"
+                || typeName == "text" || typeName == "uniqueidentifier" || typeName == "varchar" || typeName == "varcharmax" || typeName == "xml"
+                || typeName.EndsWith("hierarchyid") || typeName.Contains('.');
+        }
+
+        /// <summary>
+        /// Joins the column definitions with commas, in list order.
+        /// </summary>
+        public static string GetDMLString(List<SqlField> fields)
+        {
+            var sb = new StringBuilder();
+            foreach (var field in fields)
+            {
+                sb.Append($"{field.FieldDML()},");
+            }
+
+            // Removes the trailing comma left by the loop.
+            sb.Length--;
+
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Builds one SqlField per reader column. Index follows the reader ordinal, which IsDBNull
+        /// relies on.
+        /// </summary>
+        public static List<SqlField> ProduceFieldList(SqlDataReader reader)
+        {
+            var results = new List<SqlField>();
+            var fieldMetadata = new List<SqlFieldType>();
+
+            using (DataTable schemaTable = reader.GetSchemaTable())
+            {
+                // For each field in the table...
+                foreach (DataRow schemaRow in schemaTable.Rows)
+                {
+                    fieldMetadata.Add(new SqlFieldType()
+                    {
+                        FieldName = schemaRow.Field<string>("ColumnName"),
+                        DataTypeName = schemaRow.Field<string>("DataTypeName"),
+                        NumericPrecision = schemaRow.Field<short>("NumericPrecision"),
+                        NumericScale = schemaRow.Field<short>("NumericScale"),
+                        ColumnSize = schemaRow.Field<int>("ColumnSize"),
+                    });
+                }
+            }
+
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                var fieldName = reader.GetName(i);
+
+                results.Add(new SqlField()
+                {
+                    Index = i,
+                    Name = fieldName,
+                    Type = fieldMetadata.Where(o => o.FieldName == fieldName).FirstOrDefault(),
+                });
+            }
+
+            return results;
+        }
+    }
+}
