@@ -1,4 +1,4 @@
-using NTDLS.Localization;
+using ZALRANEX;
 using ZALRANEX.Attributes;
 using System;
 using System.Collections.Generic;

@@ -105,7 +105,7 @@ namespace ZALRANEX
             }
             catch (CultureNotFoundException ex)
             {
-                Log.Warning($"\"{cultureName}\" is not a language that can be used. The Windows language will be used.", ex);
+                LocalizationDiagnostics.OnWarning($"\"{cultureName}\" is not a language that can be used. The Windows language will be used.", ex);
                 Culture = null;
             }
         }
@@ -168,7 +168,7 @@ namespace ZALRANEX
         private void Report(string key, string message, Exception ex)
         {
             if (_reported.TryAdd(key, true))
-                Log.Warning(message, ex);
+                LocalizationDiagnostics.OnWarning(message, ex);
         }
     }
 }

@@ -38,7 +38,8 @@ namespace ZALRANEX
         Index,
         SequenceObject,
         CSharpModel,
-        InlineUserDefinedFunction   //Table-valued functions.
+        InlineUserDefinedFunction,   //Table-valued functions.
+        Data   //The rows of a table.
 
     }
 }

@@ -2,7 +2,7 @@ using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using NTDLS.EmbeddedResource;
-using NTDLS.Localization;
+using ZALRANEX;
 using ZALRANEX.Attributes;
 using System;
 using System.Collections.Generic;

@@ -42,7 +42,7 @@ namespace ZALRANEX
             _isAvailable = File.Exists(databaseFile);
 
             if (!_isAvailable)
-                Log.Warning($"The translation database \"{databaseFile}\" was not found. All text will be shown as written in the source code.", null);
+                LocalizationDiagnostics.OnWarning($"The translation database \"{databaseFile}\" was not found. All text will be shown as written in the source code.", null);
 
             // Column names are read only when a lookup first needs them, not during construction.
             _languageColumns = new Lazy<HashSet<string>>(ReadLanguageColumns);
@@ -92,7 +92,7 @@ namespace ZALRANEX
             {
                 // On failure the set stays empty or partial, and lookups then find no language and
                 // return the original text.
-                Log.Error($"Unable to read the languages from the translation database \"{_databaseFile}\".", ex);
+                LocalizationDiagnostics.OnError($"Unable to read the languages from the translation database \"{_databaseFile}\".", ex);
             }
 
             return columns;
@@ -122,7 +122,7 @@ namespace ZALRANEX
             catch (Exception ex)
             {
                 // On error the rows read so far are kept and cached; the column is not read again.
-                Log.Error($"Unable to read the \"{column}\" translations from \"{_databaseFile}\".", ex);
+                LocalizationDiagnostics.OnError($"Unable to read the \"{column}\" translations from \"{_databaseFile}\".", ex);
             }
 
             return values;

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using NTDLS.Localization;
+using ZALRANEX;
 using ZALRANEX;
 using ZALRANEX.ADO;
 using ZALRANEX.Attributes;

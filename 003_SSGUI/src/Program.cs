@@ -1,4 +1,4 @@
-using NTDLS.Localization;
+using ZALRANEX;
 using NTDLS.WinFormsHelpers;
 using ZALRANEX.Diagnostics;
 using SSGUI.Forms;

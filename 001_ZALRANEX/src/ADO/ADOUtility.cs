@@ -1,5 +1,5 @@
 using Microsoft.Data.SqlClient;
-using NTDLS.Localization;
+using ZALRANEX;
 using System;
 
 namespace ZALRANEX.ADO

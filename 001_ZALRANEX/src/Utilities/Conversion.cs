@@ -1,4 +1,4 @@
-using NTDLS.Localization;
+using ZALRANEX;
 using System;
 
 namespace ZALRANEX.Utilities

@@ -1,4 +1,4 @@
-using NTDLS.Localization;
+using ZALRANEX;
 using SSGUI.Forms;
 
 namespace SSGUI.Classes

@@ -55,7 +55,7 @@ namespace SSGUI.Classes
                 node.Checked = false;
             }
 
-            // For SchemaAndData this writes both the schema and the data flag.
+            // For DataAndSchema this writes both the schema and the data flag.
             node.SetFlag(mode, node.Checked);
         }
 
@@ -83,7 +83,7 @@ namespace SSGUI.Classes
         {
             foreach (var node in Enumerate(roots))
             {
-                // Under SchemaAndData a box is ticked only when both flags are set.
+                // Under DataAndSchema a box is ticked only when both flags are set.
                 node.Checked = node.GetFlag(mode);
             }
         }
@@ -190,7 +190,7 @@ namespace SSGUI.Classes
             foreach (var node in Enumerate(roots))
             {
                 // Folders are skipped here; their flags are derived from their children below.
-                if (node.Type == BasicSQLObjectType.SQLFolder)
+                if (node.Type == BasicSQLObjectType.Folder)
                 {
                     continue;
                 }
@@ -233,7 +233,7 @@ namespace SSGUI.Classes
                 RecomputeFolders(child);
             }
 
-            if (node.Type == BasicSQLObjectType.SQLFolder)
+            if (node.Type == BasicSQLObjectType.Folder)
             {
                 // A folder is set when at least one child is, hidden children included, since
                 // AllChildren is used.
@@ -256,7 +256,7 @@ namespace SSGUI.Classes
             // Only nodes with at least one flag set are kept, so an untouched object adds nothing
             // to the profile.
             return Enumerate(roots)
-                .Where(o => includeFolders || o.Type != BasicSQLObjectType.SQLFolder)
+                .Where(o => includeFolders || o.Type != BasicSQLObjectType.Folder)
                 .Where(o => o.ExportSchema || o.ExportData || o.DoNotUpdateExistingData || o.ExportCSharpModels)
                 .Select(o => new ObjectSelection
                 {

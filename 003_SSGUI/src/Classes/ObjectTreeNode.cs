@@ -90,11 +90,11 @@ namespace SSGUI.Classes
 
         public bool GetFlag(ZALRANEX.ObjectTreeNodeOption option) => option switch
         {
-            ZALRANEX.ObjectTreeNodeOption.SchemaOnly => ExportSchema,
-            ZALRANEX.ObjectTreeNodeOption.DataOnly => ExportData,
-            ZALRANEX.ObjectTreeNodeOption.SchemaAndData => ExportSchema && ExportData,
+            ZALRANEX.ObjectTreeNodeOption.ExportSchema => ExportSchema,
+            ZALRANEX.ObjectTreeNodeOption.ExportData => ExportData,
+            ZALRANEX.ObjectTreeNodeOption.DataAndSchema => ExportSchema && ExportData,
             ZALRANEX.ObjectTreeNodeOption.DoNotUpdateExistingData => DoNotUpdateExistingData,
-            ZALRANEX.ObjectTreeNodeOption.CSharpModels => ExportCSharpModels,
+            ZALRANEX.ObjectTreeNodeOption.ExportCSharpModels => ExportCSharpModels,
             _ => false
         };
 
@@ -105,14 +105,14 @@ namespace SSGUI.Classes
         {
             switch (option)
             {
-                case ZALRANEX.ObjectTreeNodeOption.SchemaOnly: ExportSchema = value; break;
-                case ZALRANEX.ObjectTreeNodeOption.DataOnly: ExportData = value; break;
-                // SchemaAndData is not a flag of its own. With schema set and data not, it shows
+                case ZALRANEX.ObjectTreeNodeOption.ExportSchema: ExportSchema = value; break;
+                case ZALRANEX.ObjectTreeNodeOption.ExportData: ExportData = value; break;
+                // DataAndSchema is not a flag of its own. With schema set and data not, it shows
                 // unticked; ticking sets both, and unticking also clears a schema chosen under
-                // SchemaOnly.
-                case ZALRANEX.ObjectTreeNodeOption.SchemaAndData: ExportSchema = value; ExportData = value; break;
+                // ExportSchema.
+                case ZALRANEX.ObjectTreeNodeOption.DataAndSchema: ExportSchema = value; ExportData = value; break;
                 case ZALRANEX.ObjectTreeNodeOption.DoNotUpdateExistingData: DoNotUpdateExistingData = value; break;
-                case ZALRANEX.ObjectTreeNodeOption.CSharpModels: ExportCSharpModels = value; break;
+                case ZALRANEX.ObjectTreeNodeOption.ExportCSharpModels: ExportCSharpModels = value; break;
             }
         }
 
@@ -121,8 +121,8 @@ namespace SSGUI.Classes
         /// to tables and to the folders that hold them.
         /// </summary>
         public bool IsAllowedIn(ZALRANEX.ObjectTreeNodeOption option)
-            => option == ZALRANEX.ObjectTreeNodeOption.SchemaOnly
-               || Type == BasicSQLObjectType.SQLTable || Type == BasicSQLObjectType.SQLFolder;
+            => option == ZALRANEX.ObjectTreeNodeOption.ExportSchema
+               || Type == BasicSQLObjectType.Table || Type == BasicSQLObjectType.Folder;
 
         #endregion
     }

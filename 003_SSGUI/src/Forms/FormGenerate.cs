@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using ZALRANEX;
-using NTDLS.Localization;
+using ZALRANEX;
 using ZALRANEX.Attributes;
 using ZALRANEX.Threading;
 

@@ -1,4 +1,4 @@
-using NTDLS.Localization;
+using ZALRANEX;
 
 namespace SSGUI.Forms
 {

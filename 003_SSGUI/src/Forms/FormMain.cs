@@ -1,7 +1,7 @@
 using Microsoft.Data.SqlClient;
 using Newtonsoft.Json;
 using NTDLS.EmbeddedResource;
-using NTDLS.Localization;
+using ZALRANEX;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using NTDLS.WinFormsHelpers;
@@ -213,13 +213,13 @@ namespace SSGUI.Forms
 
                     ((BackgroundWorker)sender!).ReportProgress(0, StaticLocalizer.Localize("Loading artifacts..."));
 
-                    // The database node and every folder node are typed Unsupported.
+                    // The database node and every folder node are typed Folder.
                     // buttonGenerate_Click skips that type, so checking a folder never exports the
                     // folder itself.
                     uiDatabaseObjects.FirstLevelObjects = new ObjectTreeNode
                     {
                         Text = db.Name,
-                        Type = BasicSQLObjectType.Unsupported,
+                        Type = BasicSQLObjectType.Folder,
                     };
                     // Expand is called before the node is attached to the tree; the root shows
                     // expanded once the completed handler adds it.
@@ -233,7 +233,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Schemas",
                         Text = StaticLocalizer.Localize("Schemas"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeSchemas);
 
@@ -241,7 +241,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "XML Schema Collections",
                         Text = StaticLocalizer.Localize("XML Schema Collections"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeXMLSchemaCollections);
 
@@ -249,7 +249,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Tables",
                         Text = StaticLocalizer.Localize("Tables"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeTables);
 
@@ -257,7 +257,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "User Defined Types",
                         Text = StaticLocalizer.Localize("User Defined Types"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeUserDefinedTypes);
 
@@ -265,7 +265,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Users",
                         Text = StaticLocalizer.Localize("Users"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeUsers);
 
@@ -273,7 +273,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Procedures",
                         Text = StaticLocalizer.Localize("Procedures"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeProcedures);
 
@@ -281,7 +281,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Functions",
                         Text = StaticLocalizer.Localize("Functions"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeFunctions);
 
@@ -289,7 +289,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Sequences",
                         Text = StaticLocalizer.Localize("Sequences"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeSequences);
 
@@ -297,7 +297,7 @@ namespace SSGUI.Forms
                     {
                         SourceText = "Views",
                         Text = StaticLocalizer.Localize("Views"),
-                        Type = BasicSQLObjectType.Unsupported
+                        Type = BasicSQLObjectType.Folder
                     };
                     uiDatabaseObjects.FirstLevelObjects.Nodes.Add(nodeViews);
                     #endregion
@@ -490,7 +490,7 @@ namespace SSGUI.Forms
                             {
                                 Schema = sqlReader["SchemaName"].ToString()!,
                                 Name = sqlReader["ObjectName"].ToString()!,
-                                Type = BasicSQLObjectType.StoredProcedure
+                                Type = BasicSQLObjectType.Procedure
                             };
 
                             node.Text = node.Schema != null && node.Schema != string.Empty ? $"{node.Schema}.{node.Name}" : node.Name;
@@ -678,9 +678,9 @@ namespace SSGUI.Forms
             #region Preflight Checks.
 
             // Only real objects with at least one export flag count. Folder and database nodes are
-            // Unsupported and are always ignored.
+            // Folder and are always ignored.
             var selectedNodes = AllNodes()
-                .Where(o => o.Type != BasicSQLObjectType.Unsupported && (o.ExportSchema || o.ExportData || o.ExportCSharpModels))
+                .Where(o => o.Type != BasicSQLObjectType.Folder && (o.ExportSchema || o.ExportData || o.ExportCSharpModels))
                 .ToList();
 
             if (selectedNodes.Count == 0)
@@ -693,7 +693,7 @@ namespace SSGUI.Forms
             // C# models are only allowed when scripting to individual files; any selected node
             // with ExportCSharpModels blocks single-file output.
             if (AllNodes()
-                .Count(o => o.Type != BasicSQLObjectType.Unsupported && o.ExportCSharpModels) > 0 && !radRadioButtonScriptToIndividualFiles.Checked)
+                .Count(o => o.Type != BasicSQLObjectType.Folder && o.ExportCSharpModels) > 0 && !radRadioButtonScriptToIndividualFiles.Checked)
             {
                 MessageBox.Show(StaticLocalizer.Localize("You cannot export C# models to a single file. Deselect \"Script to Individual Files\" on the output tab."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -839,11 +839,11 @@ namespace SSGUI.Forms
         {
             get
             {
-                if (radioButtonExportData.Checked) { return ObjectTreeNodeOption.Data; }
+                if (radioButtonExportData.Checked) { return ObjectTreeNodeOption.ExportData; }
                 if (radioButtonDataAndSchema.Checked) { return ObjectTreeNodeOption.DataAndSchema; }
                 if (radioButtonDoNotUpdateExistingData.Checked) { return ObjectTreeNodeOption.DoNotUpdateExistingData; }
-                if (radioButtonExportCSharpModels.Checked) { return ObjectTreeNodeOption.CSharpModels; }
-                return ObjectTreeNodeOption.Schema;
+                if (radioButtonExportCSharpModels.Checked) { return ObjectTreeNodeOption.ExportCSharpModels; }
+                return ObjectTreeNodeOption.ExportSchema;
             }
         }
 
@@ -1481,7 +1481,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.Schema);
+            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportSchema);
         }
 
         private void radioButtonExportData_CheckedChanged(object sender, EventArgs args)
@@ -1491,7 +1491,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.Data);
+            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportData);
         }
 
         private void radioButtonDataAndSchema_CheckedChanged(object sender, EventArgs args)
@@ -1537,7 +1537,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.CSharpModels);
+            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportCSharpModels);
         }
 
         /// <summary>
