@@ -1,0 +1,38 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace SSGUI
+{
+    /// <summary>
+    /// TextBox.PlaceholderText of .NET, for the .NET Framework build: the grey hint an empty text
+    /// box shows, as the Windows cue banner.
+    /// </summary>
+    public static class TextBoxExtensions
+    {
+        private const int EM_SETCUEBANNER = 0x1501;
+
+        private static readonly ConditionalWeakTable<TextBox, string> _placeholders = new ConditionalWeakTable<TextBox, string>();
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
+
+        extension(TextBox textBox)
+        {
+            public string PlaceholderText
+            {
+                get => _placeholders.TryGetValue(textBox, out var text) ? text : string.Empty;
+                set
+                {
+                    _placeholders.Remove(textBox);
+                    _placeholders.Add(textBox, value);
+
+                    // The cue banner is a message of the Windows edit control; elsewhere there is none.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    {
+                        textBox.HandleCreated += (sender, e) => SendMessage(textBox.Handle, EM_SETCUEBANNER, IntPtr.Zero, value);
+                    }
+                }
+            }
+        }
+    }
+}
