@@ -102,9 +102,24 @@ namespace SSGUI.Forms
                 return;
             }
 
+            bool connected;
+            string errorText;
             Cursor = Cursors.WaitCursor;
-            bool connected = ADOUtility.CheckConnectivity(connectionInfo, false, out string errorText);
-            Cursor = Cursors.Default;
+            try
+            {
+                connected = ADOUtility.CheckConnectivity(connectionInfo, false, out errorText);
+            }
+            catch (Exception ex)
+            {
+                // The client library itself can fail before it reaches the server, as it does
+                // where its native layer is missing.
+                connected = false;
+                errorText = ex.Message;
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
 
             if (!connected)
             {
