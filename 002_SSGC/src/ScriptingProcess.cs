@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using ZALRANEX;
-using ZALRANEX;
 using ZALRANEX.ADO;
 using ZALRANEX.Attributes;
 

@@ -12,13 +12,14 @@ namespace NTDLS.EmbeddedResource
     {
         /// <summary>
         /// Reads the text of an embedded resource named by its path in the project, such as
-        /// "Scripts\X.sql". The calling assembly is searched first, then every loaded assembly.
+        /// "Scripts\X.sql". The calling assembly is searched first, then the assemblies it references.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LoadText(string path)
         {
             string suffix = "." + path.Replace('\\', '.').Replace('/', '.');
-            var assemblies = new[] { Assembly.GetCallingAssembly() }.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(o => !o.IsDynamic));
+            var calling = Assembly.GetCallingAssembly();
+            var assemblies = new[] { calling }.Concat(calling.GetReferencedAssemblies().Select(Load).Where(o => o != null));
 
             foreach (var assembly in assemblies)
             {
@@ -31,6 +32,18 @@ namespace NTDLS.EmbeddedResource
             }
 
             throw new FileNotFoundException($"The embedded resource \"{path}\" was not found.", path);
+        }
+
+        private static Assembly Load(AssemblyName name)
+        {
+            try
+            {
+                return Assembly.Load(name);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
         }
     }
 }

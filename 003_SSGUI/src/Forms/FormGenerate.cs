@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using ZALRANEX;
-using ZALRANEX;
 using ZALRANEX.Attributes;
 using ZALRANEX.Threading;
 

@@ -6,7 +6,6 @@ using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using NTDLS.WinFormsHelpers;
 using NTDLS.WinFormsHelpers.Forms;
-using ZALRANEX;
 using ZALRANEX.ADO;
 using ZALRANEX.Attributes;
 using ZALRANEX.Diagnostics;
