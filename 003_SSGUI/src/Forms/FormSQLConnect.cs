@@ -63,12 +63,15 @@ namespace SSGUI.Forms
 
         private void ShowServer(AppSettings.SavedServer server)
         {
-            comboBoxServer.Text = server.ServerName;
-            textBoxDatabase.Text = server.Database;
-            comboBoxAuthentication.SelectedIndex = server.IntegratedSecurity ? 0 : 1;
-            textBoxUsername.Text = server.Username;
-            textBoxPassword.Text = server.Password;
-            checkBoxEncrypt.Checked = server.SSLConnection;
+            SetConnectionInfo(new SQLConnectionAttributes
+            {
+                ServerName = server.ServerName,
+                DatabaseName = server.Database,
+                UseIntegratedSecurity = server.IntegratedSecurity,
+                Username = server.Username,
+                Password = server.Password,
+                UseSSLConnection = server.SSLConnection
+            });
         }
 
         private void comboBoxServer_SelectionChangeCommitted(object? sender, EventArgs e)
