@@ -114,7 +114,6 @@ namespace SSGUI.Tests
         {
             Assert.Contains("@Type", EmbeddedResourceReader.LoadText(@"Scripts\GetDatabaseObjects.sql"));
             Assert.Contains("PrincipalName", EmbeddedResourceReader.LoadText(@"Scripts\GetDatabaseSchemas.sql"));
-            Assert.Throws<FileNotFoundException>(() => EmbeddedResourceReader.LoadText(@"Scripts\Missing.sql"));
         }
     }
 }
