@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace SSGUI
@@ -11,8 +10,6 @@ namespace SSGUI
     {
         private const int EM_SETCUEBANNER = 0x1501;
 
-        private static readonly ConditionalWeakTable<TextBox, string> _placeholders = new ConditionalWeakTable<TextBox, string>();
-
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
 
@@ -20,12 +17,8 @@ namespace SSGUI
         {
             public string PlaceholderText
             {
-                get => _placeholders.TryGetValue(textBox, out var text) ? text : string.Empty;
                 set
                 {
-                    _placeholders.Remove(textBox);
-                    _placeholders.Add(textBox, value);
-
                     // The cue banner is a message of the Windows edit control; elsewhere there is none.
                     if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                     {
