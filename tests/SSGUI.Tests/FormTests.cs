@@ -110,6 +110,25 @@ namespace SSGUI.Tests
         }
 
         [Fact]
+        public void An_opened_profile_enables_the_options_of_its_own_output_mode()
+        {
+            using var form = new FormMain();
+            var applyOptions = typeof(FormMain).GetMethod("ApplyOptions", BindingFlags.NonPublic | BindingFlags.Instance)!;
+            var outputFile = Field<TextBox>(form, "radTextBoxOutputFile");
+            var outputDirectory = Field<TextBox>(form, "radTextBoxOutputDirectory");
+            Directory.CreateDirectory(folder);
+            var path = Path.Combine(folder, "profile.yaml");
+
+            File.WriteAllText(path, "DestinationOptions:\n  DestinationPath: /out/all.sql\n  ScriptToIndividualFiles: false\n");
+            applyOptions.Invoke(form, new object[] { GenerationProfile.Load(path) });
+            Assert.Equal(("/out/all.sql", true, false), (outputFile.Text, outputFile.Enabled, outputDirectory.Enabled));
+
+            File.WriteAllText(path, "DestinationOptions:\n  DestinationPath: /out\n  ScriptToIndividualFiles: true\n");
+            applyOptions.Invoke(form, new object[] { GenerationProfile.Load(path) });
+            Assert.Equal(("/out", false, true), (outputDirectory.Text, outputFile.Enabled, outputDirectory.Enabled));
+        }
+
+        [Fact]
         public void The_embedded_scripts_are_found_from_SSGUI()
         {
             Assert.Contains("@Type", EmbeddedResourceReader.LoadText(@"Scripts\GetDatabaseObjects.sql"));

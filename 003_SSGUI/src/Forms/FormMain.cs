@@ -1344,9 +1344,11 @@ namespace SSGUI.Forms
         {
             var destination = options.DestinationOptions;
             // Both radios are set explicitly, so the pair is consistent even when the Checked
-            // value does not change and no CheckedChanged fires.
+            // value does not change and no CheckedChanged fires. The handler is then called
+            // directly, since it fires only for the first radio, before the second is set.
             radRadioButtonScriptToIndividualFiles.Checked = destination.ScriptToIndividualFiles;
             radRadioButtonScriptToSingleFile.Checked = !destination.ScriptToIndividualFiles;
+            radRadioButtonScriptToIndividualFiles_CheckedChanged(null!, null!);
             // An empty path leaves the current text box value in place rather than clearing it.
             if (!string.IsNullOrEmpty(destination.DestinationPath))
             {
