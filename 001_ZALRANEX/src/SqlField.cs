@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Microsoft.Data.SqlClient;
@@ -38,25 +40,34 @@ namespace ZALRANEX
             }
             else if (RequiresEncapsulation)
             {
-                // Single quotes are doubled so the value stays one literal, e.g. O'Brien becomes
-                // 'O''Brien'.
-                string escapedValue = reader[Name].ToString().Replace("'", "''");
-                return $"'{escapedValue}'";
+                // Dates are written in ISO 8601 with their fractional seconds, whatever the culture
+                // (datetime and smalldatetime take at most three digits). Single quotes are doubled
+                // so the value stays one literal, e.g. O'Brien becomes 'O''Brien', and the Unicode
+                // types take the N prefix, so characters outside the code page stay as they are.
+                string typeName = Type.DataTypeName.ToLower();
+                object value = reader[Name];
+                string text = value is DateTime dateTime ? dateTime.ToString(typeName == "date" ? "yyyy-MM-dd" : typeName == "datetime2" ? "yyyy-MM-ddTHH:mm:ss.fffffff" : "yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)
+                    : value is DateTimeOffset dateTimeOffset ? dateTimeOffset.ToString("yyyy-MM-ddTHH:mm:ss.fffffffzzz", CultureInfo.InvariantCulture)
+                    : Convert.ToString(value, CultureInfo.InvariantCulture);
+                string escapedValue = text.Replace("'", "''");
+                string unicodePrefix = typeName == "nchar" || typeName == "nvarchar" || typeName == "nvarcharmax" || typeName == "ntext" || typeName == "xml" ? "N" : string.Empty;
+                return $"{unicodePrefix}'{escapedValue}'";
             }
             else if (Type.DataTypeName == "bit")
             {
                 // A bool would format as True or False, so bit is written as 1 or 0.
                 return $"{((bool)reader[Name] == true ? 1 : 0)}";
             }
-            else if (Type.DataTypeName == "binary" || Type.DataTypeName == "varbinary" || Type.DataTypeName == "varbinarymax")
+            else if (Type.DataTypeName == "binary" || Type.DataTypeName == "varbinary" || Type.DataTypeName == "varbinarymax" || Type.DataTypeName == "image")
             {
                 // Binary is written as an unquoted hex literal, e.g. bytes 1 and 171 give 0x01AB.
                 return Utilities.Conversion.BytesToHex((byte[])reader[Name]);
             }
             else
             {
-                // All other types use the value's default string form, unquoted.
-                return $"{reader[Name]}";
+                // All other types use the value's invariant string form, unquoted, so a decimal
+                // is always written with a point.
+                return Convert.ToString(reader[Name], CultureInfo.InvariantCulture);
             }
         }
 
@@ -101,7 +112,7 @@ namespace ZALRANEX
                 // (7).
                 return $"[{Name}] [{dataTypeName}] ({Type.NumericScale})";
             }
-            else if (dataTypeName == "decimal")
+            else if (dataTypeName == "decimal" || dataTypeName == "numeric")
             {
                 return $"[{Name}] [{dataTypeName}] ({Type.NumericPrecision},{Type.NumericScale})";
             }

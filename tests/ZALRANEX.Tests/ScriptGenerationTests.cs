@@ -120,6 +120,9 @@ namespace ZALRANEX.Tests
                 "INSERT INTO [dbo].[People] ([Id], [Name]) SELECT S.[Id], S.[Name] FROM #Data AS S WHERE NOT EXISTS (SELECT 1 FROM [dbo].[People] AS T WHERE T.[Id] = S.[Id]);\r\n" +
                 "SET IDENTITY_INSERT [dbo].[People] OFF;\r\n" +
                 "DROP TABLE #Data;", script);
+
+            // A numeric column keeps its precision and scale in the temporary table.
+            Assert.Equal("[Price] [numeric] (10,2)", new SqlField { Name = "Price", Type = new SqlFieldType { DataTypeName = "numeric", NumericPrecision = 10, NumericScale = 2 } }.FieldDML());
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace ZALRANEX.Attributes
             }
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return this.SchemaAndObject;
         }
