@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using ZALRANEX;
 using ZALRANEX.Attributes;
+using ZALRANEX.Diagnostics;
 using ZALRANEX.Threading;
 
 namespace SSGUI.Forms
@@ -64,16 +65,18 @@ namespace SSGUI.Forms
             try
             {
                 // Result is expected to be a bool that is true when generation had no errors. If
-                // it is missing or not a bool, or DoWork threw (reading Result then throws),
-                // control falls through to the warning below.
+                // it is missing or not a bool, or DoWork threw (reading Result then throws), the
+                // cause is logged and listed, and control falls through to the warning below.
                 if ((bool)e.Result!)
                 {
                     MessageBox.Show(StaticLocalizer.Localize("Process completed!"), StaticLocalizer.Localize("Complete"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error("Script generation failed.", e.Error ?? ex);
+                WriteLog(StaticLocalizer.Localize("Error: {0}", (e.Error ?? ex).Message));
             }
 
             MessageBox.Show(StaticLocalizer.Localize("Process completed!"), StaticLocalizer.Localize("Process with errors."), MessageBoxButtons.OK, MessageBoxIcon.Warning);

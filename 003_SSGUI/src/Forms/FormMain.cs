@@ -82,7 +82,7 @@ namespace SSGUI.Forms
 
                 // This flag stops comboBoxDatabases_SelectedIndexChanged from reloading the tree
                 // while DataSource and SelectedItem are assigned below. PopulateObjects is called
-                // once, explicitly, before the flag is cleared.
+                // once, explicitly, before the flag is cleared; a failure clears it too.
                 loadingDatabaseList = true;
 
                 // The database list is read from master, so it does not depend on which database
@@ -112,6 +112,7 @@ namespace SSGUI.Forms
             }
             catch (Exception ex)
             {
+                loadingDatabaseList = false;
                 MessageBox.Show(StaticLocalizer.Localize("An error occurred while establishing the connection. Ensure that you have access to the selected database.\r\n\r\n{0}", ex.Message), StaticLocalizer.Localize("Connection Error"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
