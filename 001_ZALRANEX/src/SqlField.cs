@@ -46,7 +46,8 @@ namespace ZALRANEX
                 // types take the N prefix, so characters outside the code page stay as they are.
                 string typeName = Type.DataTypeName.ToLower();
                 object value = reader[Name];
-                string text = value is DateTime dateTime ? dateTime.ToString(typeName == "date" ? "yyyy-MM-dd" : typeName == "datetime2" ? "yyyy-MM-ddTHH:mm:ss.fffffff" : "yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)
+                string dateFormat = typeName == "date" ? "yyyy-MM-dd" : typeName == "datetime2" ? "yyyy-MM-ddTHH:mm:ss.fffffff" : "yyyy-MM-ddTHH:mm:ss.fff";
+                string text = value is DateTime dateTime ? dateTime.ToString(dateFormat, CultureInfo.InvariantCulture)
                     : value is DateTimeOffset dateTimeOffset ? dateTimeOffset.ToString("yyyy-MM-ddTHH:mm:ss.fffffffzzz", CultureInfo.InvariantCulture)
                     : Convert.ToString(value, CultureInfo.InvariantCulture);
                 string escapedValue = text.Replace("'", "''");

@@ -75,8 +75,9 @@ namespace SSGUI.Forms
             }
             catch (Exception ex)
             {
-                Log.Error("Script generation failed.", e.Error ?? ex);
-                WriteLog(StaticLocalizer.Localize("Error: {0}", (e.Error ?? ex).Message));
+                var cause = e.Error ?? ex;
+                Log.Error("Script generation failed.", cause);
+                WriteLog(StaticLocalizer.Localize("Error: {0}", cause.Message));
             }
 
             MessageBox.Show(StaticLocalizer.Localize("Process completed!"), StaticLocalizer.Localize("Process with errors."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
