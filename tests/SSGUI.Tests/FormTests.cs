@@ -39,7 +39,7 @@ namespace SSGUI.Tests
         {
             Localizer.Default.SetLanguage("en");
             using var form = new FormMain();
-            var menu = Field<MenuStrip>(form, "radMenu1");
+            var menu = Field<MenuStrip>(form, "menuStripMain");
             var tabPage = Field<TabPage>(form, "tabPageObjects");
             var contextItem = Field<ToolStripMenuItem>(form, "menuItemExpandAll");
             var checkBox = Field<CheckBox>(form, "checkBoxScriptTables");
@@ -114,8 +114,8 @@ namespace SSGUI.Tests
         {
             using var form = new FormMain();
             var applyOptions = typeof(FormMain).GetMethod("ApplyOptions", BindingFlags.NonPublic | BindingFlags.Instance)!;
-            var outputFile = Field<TextBox>(form, "radTextBoxOutputFile");
-            var outputDirectory = Field<TextBox>(form, "radTextBoxOutputDirectory");
+            var outputFile = Field<TextBox>(form, "textBoxOutputFile");
+            var outputDirectory = Field<TextBox>(form, "textBoxOutputDirectory");
             Directory.CreateDirectory(folder);
             var path = Path.Combine(folder, "profile.yaml");
 

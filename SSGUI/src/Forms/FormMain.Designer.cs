@@ -34,14 +34,14 @@ namespace SSGUI.Forms
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPageObjects = new System.Windows.Forms.TabPage();
             this.buttonClearAll = new System.Windows.Forms.Button();
-            this.radGroupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBoxSelectionMode = new System.Windows.Forms.GroupBox();
             this.radioButtonExportSchema = new System.Windows.Forms.RadioButton();
             this.radioButtonExportCSharpModels = new System.Windows.Forms.RadioButton();
             this.radioButtonExportData = new System.Windows.Forms.RadioButton();
             this.radioButtonDataAndSchema = new System.Windows.Forms.RadioButton();
             this.radioButtonDoNotUpdateExistingData = new System.Windows.Forms.RadioButton();
             this.comboBoxDatabases = new System.Windows.Forms.ComboBox();
-            this.radTreeViewObjects = new System.Windows.Forms.TreeView();
+            this.treeViewObjects = new System.Windows.Forms.TreeView();
             this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menuItemCheckShown = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemUncheckShown = new System.Windows.Forms.ToolStripMenuItem();
@@ -50,12 +50,12 @@ namespace SSGUI.Forms
             this.menuItemCollapseAll = new System.Windows.Forms.ToolStripMenuItem();
             this.textBoxFilter = new System.Windows.Forms.TextBox();
             this.tabPageScriptTypes = new System.Windows.Forms.TabPage();
-            this.radGroupBox4 = new System.Windows.Forms.GroupBox();
-            this.radGroupBox5 = new System.Windows.Forms.GroupBox();
+            this.groupBoxObjectTypes = new System.Windows.Forms.GroupBox();
+            this.groupBoxDataAndModels = new System.Windows.Forms.GroupBox();
             this.checkBoxScriptData = new System.Windows.Forms.CheckBox();
             this.checkBoxScriptCSharpModels = new System.Windows.Forms.CheckBox();
             this.checkBoxScriptFunctions = new System.Windows.Forms.CheckBox();
-            this.radGroupBox3 = new System.Windows.Forms.GroupBox();
+            this.groupBoxTableDependencies = new System.Windows.Forms.GroupBox();
             this.checkBoxScriptFullTextIndexes = new System.Windows.Forms.CheckBox();
             this.checkBoxScriptEdgeConstraints = new System.Windows.Forms.CheckBox();
             this.checkBoxScriptExtendedProperties = new System.Windows.Forms.CheckBox();
@@ -73,8 +73,8 @@ namespace SSGUI.Forms
             this.checkBoxScriptXMLSchemaCollections = new System.Windows.Forms.CheckBox();
             this.checkBoxScriptUserDefinedTypes = new System.Windows.Forms.CheckBox();
             this.tabPageOptions = new System.Windows.Forms.TabPage();
-            this.radLabelMaxDataRowsPerFile = new System.Windows.Forms.Label();
-            this.radTextBoxMaxDataRowsPerFile = new System.Windows.Forms.TextBox();
+            this.labelMaxDataRowsPerFile = new System.Windows.Forms.Label();
+            this.textBoxMaxDataRowsPerFile = new System.Windows.Forms.TextBox();
             this.checkBoxUseIdentityInsert = new System.Windows.Forms.CheckBox();
             this.checkBoxIncludeNocount = new System.Windows.Forms.CheckBox();
             this.checkBoxIncludeIndexOptions = new System.Windows.Forms.CheckBox();
@@ -91,47 +91,47 @@ namespace SSGUI.Forms
             this.checkBoxIncludeDataMemberAnnotation = new System.Windows.Forms.CheckBox();
             this.checkBoxIncludeDataContractAnnotation = new System.Windows.Forms.CheckBox();
             this.tabPageDestination = new System.Windows.Forms.TabPage();
-            this.radGroupBoxScriptToSingleFile = new System.Windows.Forms.GroupBox();
-            this.radButtonBrownOutputFile = new System.Windows.Forms.Button();
-            this.radLabelScriptToSingleFile = new System.Windows.Forms.Label();
-            this.radTextBoxOutputFile = new System.Windows.Forms.TextBox();
-            this.radRadioButtonScriptToSingleFile = new System.Windows.Forms.RadioButton();
-            this.radGroupBoxOutputDirectory = new System.Windows.Forms.GroupBox();
-            this.radButtonBrownOutputFolder = new System.Windows.Forms.Button();
-            this.radLabelOutputDirectory = new System.Windows.Forms.Label();
-            this.radTextBoxOutputDirectory = new System.Windows.Forms.TextBox();
+            this.groupBoxScriptToSingleFile = new System.Windows.Forms.GroupBox();
+            this.buttonBrowseOutputFile = new System.Windows.Forms.Button();
+            this.labelScriptToSingleFile = new System.Windows.Forms.Label();
+            this.textBoxOutputFile = new System.Windows.Forms.TextBox();
+            this.radioButtonScriptToSingleFile = new System.Windows.Forms.RadioButton();
+            this.groupBoxOutputDirectory = new System.Windows.Forms.GroupBox();
+            this.buttonBrowseOutputFolder = new System.Windows.Forms.Button();
+            this.labelOutputDirectory = new System.Windows.Forms.Label();
+            this.textBoxOutputDirectory = new System.Windows.Forms.TextBox();
             this.checkBoxAppendObjectType = new System.Windows.Forms.CheckBox();
             this.checkBoxPrependSchemaName = new System.Windows.Forms.CheckBox();
             this.checkBoxRollupTableArtifacts = new System.Windows.Forms.CheckBox();
-            this.radRadioButtonScriptToIndividualFiles = new System.Windows.Forms.RadioButton();
+            this.radioButtonScriptToIndividualFiles = new System.Windows.Forms.RadioButton();
             this.checkBoxDoNotOverwriteExistingFiles = new System.Windows.Forms.CheckBox();
             this.menuItemOpenProfile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemLanguage = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemSaveProfile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemFileSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.menuItemOpenLogFolder = new System.Windows.Forms.ToolStripMenuItem();
-            this.radButtonGenerate = new System.Windows.Forms.Button();
-            this.radMenu1 = new System.Windows.Forms.MenuStrip();
-            this.radMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.radMenuItemExit = new System.Windows.Forms.ToolStripMenuItem();
-            this.radMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.radMenuItemChange = new System.Windows.Forms.ToolStripMenuItem();
-            this.radMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.radMenuItemAbout = new System.Windows.Forms.ToolStripMenuItem();
+            this.buttonGenerate = new System.Windows.Forms.Button();
+            this.menuStripMain = new System.Windows.Forms.MenuStrip();
+            this.menuItemFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemConnection = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemChange = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControl1.SuspendLayout();
             this.tabPageObjects.SuspendLayout();
-            this.radGroupBox1.SuspendLayout();
+            this.groupBoxSelectionMode.SuspendLayout();
             this.contextMenuTree.SuspendLayout();
             this.tabPageScriptTypes.SuspendLayout();
-            this.radGroupBox4.SuspendLayout();
-            this.radGroupBox5.SuspendLayout();
-            this.radGroupBox3.SuspendLayout();
+            this.groupBoxObjectTypes.SuspendLayout();
+            this.groupBoxDataAndModels.SuspendLayout();
+            this.groupBoxTableDependencies.SuspendLayout();
             this.tabPageOptions.SuspendLayout();
             this.tabPageCodeOptions.SuspendLayout();
             this.tabPageDestination.SuspendLayout();
-            this.radGroupBoxScriptToSingleFile.SuspendLayout();
-            this.radGroupBoxOutputDirectory.SuspendLayout();
-            this.radMenu1.SuspendLayout();
+            this.groupBoxScriptToSingleFile.SuspendLayout();
+            this.groupBoxOutputDirectory.SuspendLayout();
+            this.menuStripMain.SuspendLayout();
             this.SuspendLayout();
             // 
             // checkBoxPrependSequentialNumber
@@ -163,9 +163,9 @@ namespace SSGUI.Forms
             // tabPageObjects
             // 
             this.tabPageObjects.Controls.Add(this.buttonClearAll);
-            this.tabPageObjects.Controls.Add(this.radGroupBox1);
+            this.tabPageObjects.Controls.Add(this.groupBoxSelectionMode);
             this.tabPageObjects.Controls.Add(this.comboBoxDatabases);
-            this.tabPageObjects.Controls.Add(this.radTreeViewObjects);
+            this.tabPageObjects.Controls.Add(this.treeViewObjects);
             this.tabPageObjects.Controls.Add(this.textBoxFilter);
             this.tabPageObjects.Location = new System.Drawing.Point(4, 24);
             this.tabPageObjects.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -187,20 +187,20 @@ namespace SSGUI.Forms
             this.buttonClearAll.UseVisualStyleBackColor = true;
             this.buttonClearAll.Click += new System.EventHandler(this.buttonClearAll_Click);
             // 
-            // radGroupBox1
+            // groupBoxSelectionMode
             // 
-            this.radGroupBox1.Controls.Add(this.radioButtonExportSchema);
-            this.radGroupBox1.Controls.Add(this.radioButtonExportCSharpModels);
-            this.radGroupBox1.Controls.Add(this.radioButtonExportData);
-            this.radGroupBox1.Controls.Add(this.radioButtonDataAndSchema);
-            this.radGroupBox1.Controls.Add(this.radioButtonDoNotUpdateExistingData);
-            this.radGroupBox1.Location = new System.Drawing.Point(293, 38);
-            this.radGroupBox1.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBox1.Name = "radGroupBox1";
-            this.radGroupBox1.Size = new System.Drawing.Size(259, 150);
-            this.radGroupBox1.TabIndex = 6;
-            this.radGroupBox1.TabStop = false;
-            this.radGroupBox1.Text = "Selection Mode";
+            this.groupBoxSelectionMode.Controls.Add(this.radioButtonExportSchema);
+            this.groupBoxSelectionMode.Controls.Add(this.radioButtonExportCSharpModels);
+            this.groupBoxSelectionMode.Controls.Add(this.radioButtonExportData);
+            this.groupBoxSelectionMode.Controls.Add(this.radioButtonDataAndSchema);
+            this.groupBoxSelectionMode.Controls.Add(this.radioButtonDoNotUpdateExistingData);
+            this.groupBoxSelectionMode.Location = new System.Drawing.Point(293, 38);
+            this.groupBoxSelectionMode.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxSelectionMode.Name = "groupBoxSelectionMode";
+            this.groupBoxSelectionMode.Size = new System.Drawing.Size(259, 150);
+            this.groupBoxSelectionMode.TabIndex = 6;
+            this.groupBoxSelectionMode.TabStop = false;
+            this.groupBoxSelectionMode.Text = "Selection Mode";
             // 
             // radioButtonExportSchema
             // 
@@ -267,18 +267,18 @@ namespace SSGUI.Forms
             this.comboBoxDatabases.TabIndex = 5;
             this.comboBoxDatabases.SelectedIndexChanged += new System.EventHandler(this.comboBoxDatabases_SelectedIndexChanged);
             // 
-            // radTreeViewObjects
+            // treeViewObjects
             // 
-            this.radTreeViewObjects.CheckBoxes = true;
-            this.radTreeViewObjects.ContextMenuStrip = this.contextMenuTree;
-            this.radTreeViewObjects.HideSelection = false;
-            this.radTreeViewObjects.Location = new System.Drawing.Point(8, 66);
-            this.radTreeViewObjects.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radTreeViewObjects.Name = "radTreeViewObjects";
-            this.radTreeViewObjects.Size = new System.Drawing.Size(277, 284);
-            this.radTreeViewObjects.TabIndex = 1;
-            this.radTreeViewObjects.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.radTreeViewObjects_AfterCheck);
-            this.radTreeViewObjects.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.radTreeViewObjects_NodeMouseClick);
+            this.treeViewObjects.CheckBoxes = true;
+            this.treeViewObjects.ContextMenuStrip = this.contextMenuTree;
+            this.treeViewObjects.HideSelection = false;
+            this.treeViewObjects.Location = new System.Drawing.Point(8, 66);
+            this.treeViewObjects.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.treeViewObjects.Name = "treeViewObjects";
+            this.treeViewObjects.Size = new System.Drawing.Size(277, 284);
+            this.treeViewObjects.TabIndex = 1;
+            this.treeViewObjects.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewObjects_AfterCheck);
+            this.treeViewObjects.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewObjects_NodeMouseClick);
             // 
             // contextMenuTree
             // 
@@ -336,7 +336,7 @@ namespace SSGUI.Forms
             // 
             // tabPageScriptTypes
             // 
-            this.tabPageScriptTypes.Controls.Add(this.radGroupBox4);
+            this.tabPageScriptTypes.Controls.Add(this.groupBoxObjectTypes);
             this.tabPageScriptTypes.Location = new System.Drawing.Point(4, 24);
             this.tabPageScriptTypes.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.tabPageScriptTypes.Name = "tabPageScriptTypes";
@@ -346,38 +346,38 @@ namespace SSGUI.Forms
             this.tabPageScriptTypes.Text = "Script Types";
             this.tabPageScriptTypes.UseVisualStyleBackColor = true;
             // 
-            // radGroupBox4
+            // groupBoxObjectTypes
             // 
-            this.radGroupBox4.Controls.Add(this.radGroupBox5);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptFunctions);
-            this.radGroupBox4.Controls.Add(this.radGroupBox3);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptViews);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptProcedures);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptSchemas);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptTables);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptSequences);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptUsers);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptXMLSchemaCollections);
-            this.radGroupBox4.Controls.Add(this.checkBoxScriptUserDefinedTypes);
-            this.radGroupBox4.Location = new System.Drawing.Point(8, 6);
-            this.radGroupBox4.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBox4.Name = "radGroupBox4";
-            this.radGroupBox4.Size = new System.Drawing.Size(559, 342);
-            this.radGroupBox4.TabIndex = 28;
-            this.radGroupBox4.TabStop = false;
-            this.radGroupBox4.Text = "Object Types";
+            this.groupBoxObjectTypes.Controls.Add(this.groupBoxDataAndModels);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptFunctions);
+            this.groupBoxObjectTypes.Controls.Add(this.groupBoxTableDependencies);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptViews);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptProcedures);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptSchemas);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptTables);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptSequences);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptUsers);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptXMLSchemaCollections);
+            this.groupBoxObjectTypes.Controls.Add(this.checkBoxScriptUserDefinedTypes);
+            this.groupBoxObjectTypes.Location = new System.Drawing.Point(8, 6);
+            this.groupBoxObjectTypes.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxObjectTypes.Name = "groupBoxObjectTypes";
+            this.groupBoxObjectTypes.Size = new System.Drawing.Size(559, 342);
+            this.groupBoxObjectTypes.TabIndex = 28;
+            this.groupBoxObjectTypes.TabStop = false;
+            this.groupBoxObjectTypes.Text = "Object Types";
             // 
-            // radGroupBox5
+            // groupBoxDataAndModels
             // 
-            this.radGroupBox5.Controls.Add(this.checkBoxScriptData);
-            this.radGroupBox5.Controls.Add(this.checkBoxScriptCSharpModels);
-            this.radGroupBox5.Location = new System.Drawing.Point(7, 245);
-            this.radGroupBox5.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBox5.Name = "radGroupBox5";
-            this.radGroupBox5.Size = new System.Drawing.Size(192, 82);
-            this.radGroupBox5.TabIndex = 18;
-            this.radGroupBox5.TabStop = false;
-            this.radGroupBox5.Text = "Data and Models";
+            this.groupBoxDataAndModels.Controls.Add(this.checkBoxScriptData);
+            this.groupBoxDataAndModels.Controls.Add(this.checkBoxScriptCSharpModels);
+            this.groupBoxDataAndModels.Location = new System.Drawing.Point(7, 245);
+            this.groupBoxDataAndModels.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxDataAndModels.Name = "groupBoxDataAndModels";
+            this.groupBoxDataAndModels.Size = new System.Drawing.Size(192, 82);
+            this.groupBoxDataAndModels.TabIndex = 18;
+            this.groupBoxDataAndModels.TabStop = false;
+            this.groupBoxDataAndModels.Text = "Data and Models";
             // 
             // checkBoxScriptData
             // 
@@ -415,23 +415,23 @@ namespace SSGUI.Forms
             this.checkBoxScriptFunctions.TabIndex = 0;
             this.checkBoxScriptFunctions.Text = "Functions";
             // 
-            // radGroupBox3
+            // groupBoxTableDependencies
             // 
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptFullTextIndexes);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptEdgeConstraints);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptExtendedProperties);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptCheckConstraints);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptIndexes);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptStatistics);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptForeignKeys);
-            this.radGroupBox3.Controls.Add(this.checkBoxScriptTriggers);
-            this.radGroupBox3.Location = new System.Drawing.Point(249, 47);
-            this.radGroupBox3.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBox3.Name = "radGroupBox3";
-            this.radGroupBox3.Size = new System.Drawing.Size(303, 173);
-            this.radGroupBox3.TabIndex = 17;
-            this.radGroupBox3.TabStop = false;
-            this.radGroupBox3.Text = "Table Dependencies";
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptFullTextIndexes);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptEdgeConstraints);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptExtendedProperties);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptCheckConstraints);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptIndexes);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptStatistics);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptForeignKeys);
+            this.groupBoxTableDependencies.Controls.Add(this.checkBoxScriptTriggers);
+            this.groupBoxTableDependencies.Location = new System.Drawing.Point(249, 47);
+            this.groupBoxTableDependencies.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxTableDependencies.Name = "groupBoxTableDependencies";
+            this.groupBoxTableDependencies.Size = new System.Drawing.Size(303, 173);
+            this.groupBoxTableDependencies.TabIndex = 17;
+            this.groupBoxTableDependencies.TabStop = false;
+            this.groupBoxTableDependencies.Text = "Table Dependencies";
             // 
             // checkBoxScriptFullTextIndexes
             // 
@@ -628,8 +628,8 @@ namespace SSGUI.Forms
             // 
             // tabPageOptions
             // 
-            this.tabPageOptions.Controls.Add(this.radLabelMaxDataRowsPerFile);
-            this.tabPageOptions.Controls.Add(this.radTextBoxMaxDataRowsPerFile);
+            this.tabPageOptions.Controls.Add(this.labelMaxDataRowsPerFile);
+            this.tabPageOptions.Controls.Add(this.textBoxMaxDataRowsPerFile);
             this.tabPageOptions.Controls.Add(this.checkBoxUseIdentityInsert);
             this.tabPageOptions.Controls.Add(this.checkBoxIncludeNocount);
             this.tabPageOptions.Controls.Add(this.checkBoxIncludeIndexOptions);
@@ -646,23 +646,23 @@ namespace SSGUI.Forms
             this.tabPageOptions.Text = "SQL Options";
             this.tabPageOptions.UseVisualStyleBackColor = true;
             // 
-            // radLabelMaxDataRowsPerFile
+            // labelMaxDataRowsPerFile
             // 
-            this.radLabelMaxDataRowsPerFile.AutoSize = true;
-            this.radLabelMaxDataRowsPerFile.Location = new System.Drawing.Point(8, 200);
-            this.radLabelMaxDataRowsPerFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radLabelMaxDataRowsPerFile.Name = "radLabelMaxDataRowsPerFile";
-            this.radLabelMaxDataRowsPerFile.Size = new System.Drawing.Size(226, 15);
-            this.radLabelMaxDataRowsPerFile.TabIndex = 10;
-            this.radLabelMaxDataRowsPerFile.Text = "Max data rows per file (rollover threshold)";
+            this.labelMaxDataRowsPerFile.AutoSize = true;
+            this.labelMaxDataRowsPerFile.Location = new System.Drawing.Point(8, 200);
+            this.labelMaxDataRowsPerFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.labelMaxDataRowsPerFile.Name = "labelMaxDataRowsPerFile";
+            this.labelMaxDataRowsPerFile.Size = new System.Drawing.Size(226, 15);
+            this.labelMaxDataRowsPerFile.TabIndex = 10;
+            this.labelMaxDataRowsPerFile.Text = "Max data rows per file (rollover threshold)";
             // 
-            // radTextBoxMaxDataRowsPerFile
+            // textBoxMaxDataRowsPerFile
             // 
-            this.radTextBoxMaxDataRowsPerFile.Location = new System.Drawing.Point(8, 221);
-            this.radTextBoxMaxDataRowsPerFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radTextBoxMaxDataRowsPerFile.Name = "radTextBoxMaxDataRowsPerFile";
-            this.radTextBoxMaxDataRowsPerFile.Size = new System.Drawing.Size(136, 23);
-            this.radTextBoxMaxDataRowsPerFile.TabIndex = 9;
+            this.textBoxMaxDataRowsPerFile.Location = new System.Drawing.Point(8, 221);
+            this.textBoxMaxDataRowsPerFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.textBoxMaxDataRowsPerFile.Name = "textBoxMaxDataRowsPerFile";
+            this.textBoxMaxDataRowsPerFile.Size = new System.Drawing.Size(136, 23);
+            this.textBoxMaxDataRowsPerFile.TabIndex = 9;
             // 
             // checkBoxUseIdentityInsert
             // 
@@ -842,10 +842,10 @@ namespace SSGUI.Forms
             // 
             // tabPageDestination
             // 
-            this.tabPageDestination.Controls.Add(this.radGroupBoxScriptToSingleFile);
-            this.tabPageDestination.Controls.Add(this.radRadioButtonScriptToSingleFile);
-            this.tabPageDestination.Controls.Add(this.radGroupBoxOutputDirectory);
-            this.tabPageDestination.Controls.Add(this.radRadioButtonScriptToIndividualFiles);
+            this.tabPageDestination.Controls.Add(this.groupBoxScriptToSingleFile);
+            this.tabPageDestination.Controls.Add(this.radioButtonScriptToSingleFile);
+            this.tabPageDestination.Controls.Add(this.groupBoxOutputDirectory);
+            this.tabPageDestination.Controls.Add(this.radioButtonScriptToIndividualFiles);
             this.tabPageDestination.Controls.Add(this.checkBoxDoNotOverwriteExistingFiles);
             this.tabPageDestination.Location = new System.Drawing.Point(4, 24);
             this.tabPageDestination.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -856,101 +856,101 @@ namespace SSGUI.Forms
             this.tabPageDestination.Text = "Destination";
             this.tabPageDestination.UseVisualStyleBackColor = true;
             // 
-            // radGroupBoxScriptToSingleFile
+            // groupBoxScriptToSingleFile
             // 
-            this.radGroupBoxScriptToSingleFile.Controls.Add(this.radButtonBrownOutputFile);
-            this.radGroupBoxScriptToSingleFile.Controls.Add(this.radLabelScriptToSingleFile);
-            this.radGroupBoxScriptToSingleFile.Controls.Add(this.radTextBoxOutputFile);
-            this.radGroupBoxScriptToSingleFile.Location = new System.Drawing.Point(27, 241);
-            this.radGroupBoxScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBoxScriptToSingleFile.Name = "radGroupBoxScriptToSingleFile";
-            this.radGroupBoxScriptToSingleFile.Size = new System.Drawing.Size(540, 84);
-            this.radGroupBoxScriptToSingleFile.TabIndex = 27;
-            this.radGroupBoxScriptToSingleFile.TabStop = false;
-            this.radGroupBoxScriptToSingleFile.Text = "Single File Options";
+            this.groupBoxScriptToSingleFile.Controls.Add(this.buttonBrowseOutputFile);
+            this.groupBoxScriptToSingleFile.Controls.Add(this.labelScriptToSingleFile);
+            this.groupBoxScriptToSingleFile.Controls.Add(this.textBoxOutputFile);
+            this.groupBoxScriptToSingleFile.Location = new System.Drawing.Point(27, 241);
+            this.groupBoxScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxScriptToSingleFile.Name = "groupBoxScriptToSingleFile";
+            this.groupBoxScriptToSingleFile.Size = new System.Drawing.Size(540, 84);
+            this.groupBoxScriptToSingleFile.TabIndex = 27;
+            this.groupBoxScriptToSingleFile.TabStop = false;
+            this.groupBoxScriptToSingleFile.Text = "Single File Options";
             // 
-            // radButtonBrownOutputFile
+            // buttonBrowseOutputFile
             // 
-            this.radButtonBrownOutputFile.Location = new System.Drawing.Point(502, 50);
-            this.radButtonBrownOutputFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radButtonBrownOutputFile.Name = "radButtonBrownOutputFile";
-            this.radButtonBrownOutputFile.Size = new System.Drawing.Size(31, 23);
-            this.radButtonBrownOutputFile.TabIndex = 10;
-            this.radButtonBrownOutputFile.Text = "...";
-            this.radButtonBrownOutputFile.Click += new System.EventHandler(this.radButtonBrownOutputFile_Click);
+            this.buttonBrowseOutputFile.Location = new System.Drawing.Point(502, 50);
+            this.buttonBrowseOutputFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.buttonBrowseOutputFile.Name = "buttonBrowseOutputFile";
+            this.buttonBrowseOutputFile.Size = new System.Drawing.Size(31, 23);
+            this.buttonBrowseOutputFile.TabIndex = 10;
+            this.buttonBrowseOutputFile.Text = "...";
+            this.buttonBrowseOutputFile.Click += new System.EventHandler(this.buttonBrowseOutputFile_Click);
             // 
-            // radLabelScriptToSingleFile
+            // labelScriptToSingleFile
             // 
-            this.radLabelScriptToSingleFile.AutoSize = true;
-            this.radLabelScriptToSingleFile.Location = new System.Drawing.Point(6, 30);
-            this.radLabelScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radLabelScriptToSingleFile.Name = "radLabelScriptToSingleFile";
-            this.radLabelScriptToSingleFile.Size = new System.Drawing.Size(66, 15);
-            this.radLabelScriptToSingleFile.TabIndex = 28;
-            this.radLabelScriptToSingleFile.Text = "Output File";
+            this.labelScriptToSingleFile.AutoSize = true;
+            this.labelScriptToSingleFile.Location = new System.Drawing.Point(6, 30);
+            this.labelScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.labelScriptToSingleFile.Name = "labelScriptToSingleFile";
+            this.labelScriptToSingleFile.Size = new System.Drawing.Size(66, 15);
+            this.labelScriptToSingleFile.TabIndex = 28;
+            this.labelScriptToSingleFile.Text = "Output File";
             // 
-            // radTextBoxOutputFile
+            // textBoxOutputFile
             // 
-            this.radTextBoxOutputFile.Location = new System.Drawing.Point(6, 50);
-            this.radTextBoxOutputFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radTextBoxOutputFile.Name = "radTextBoxOutputFile";
-            this.radTextBoxOutputFile.Size = new System.Drawing.Size(488, 23);
-            this.radTextBoxOutputFile.TabIndex = 9;
+            this.textBoxOutputFile.Location = new System.Drawing.Point(6, 50);
+            this.textBoxOutputFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.textBoxOutputFile.Name = "textBoxOutputFile";
+            this.textBoxOutputFile.Size = new System.Drawing.Size(488, 23);
+            this.textBoxOutputFile.TabIndex = 9;
             // 
-            // radRadioButtonScriptToSingleFile
+            // radioButtonScriptToSingleFile
             // 
-            this.radRadioButtonScriptToSingleFile.AutoSize = true;
-            this.radRadioButtonScriptToSingleFile.Location = new System.Drawing.Point(8, 216);
-            this.radRadioButtonScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radRadioButtonScriptToSingleFile.Name = "radRadioButtonScriptToSingleFile";
-            this.radRadioButtonScriptToSingleFile.Size = new System.Drawing.Size(122, 19);
-            this.radRadioButtonScriptToSingleFile.TabIndex = 8;
-            this.radRadioButtonScriptToSingleFile.Text = "Script to single file";
+            this.radioButtonScriptToSingleFile.AutoSize = true;
+            this.radioButtonScriptToSingleFile.Location = new System.Drawing.Point(8, 216);
+            this.radioButtonScriptToSingleFile.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.radioButtonScriptToSingleFile.Name = "radioButtonScriptToSingleFile";
+            this.radioButtonScriptToSingleFile.Size = new System.Drawing.Size(122, 19);
+            this.radioButtonScriptToSingleFile.TabIndex = 8;
+            this.radioButtonScriptToSingleFile.Text = "Script to single file";
             // 
-            // radGroupBoxOutputDirectory
+            // groupBoxOutputDirectory
             // 
-            this.radGroupBoxOutputDirectory.Controls.Add(this.radButtonBrownOutputFolder);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.radLabelOutputDirectory);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.radTextBoxOutputDirectory);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.checkBoxAppendObjectType);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.checkBoxPrependSequentialNumber);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.checkBoxPrependSchemaName);
-            this.radGroupBoxOutputDirectory.Controls.Add(this.checkBoxRollupTableArtifacts);
-            this.radGroupBoxOutputDirectory.Location = new System.Drawing.Point(27, 31);
-            this.radGroupBoxOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radGroupBoxOutputDirectory.Name = "radGroupBoxOutputDirectory";
-            this.radGroupBoxOutputDirectory.Size = new System.Drawing.Size(540, 179);
-            this.radGroupBoxOutputDirectory.TabIndex = 26;
-            this.radGroupBoxOutputDirectory.TabStop = false;
-            this.radGroupBoxOutputDirectory.Text = "Individual File Options";
+            this.groupBoxOutputDirectory.Controls.Add(this.buttonBrowseOutputFolder);
+            this.groupBoxOutputDirectory.Controls.Add(this.labelOutputDirectory);
+            this.groupBoxOutputDirectory.Controls.Add(this.textBoxOutputDirectory);
+            this.groupBoxOutputDirectory.Controls.Add(this.checkBoxAppendObjectType);
+            this.groupBoxOutputDirectory.Controls.Add(this.checkBoxPrependSequentialNumber);
+            this.groupBoxOutputDirectory.Controls.Add(this.checkBoxPrependSchemaName);
+            this.groupBoxOutputDirectory.Controls.Add(this.checkBoxRollupTableArtifacts);
+            this.groupBoxOutputDirectory.Location = new System.Drawing.Point(27, 31);
+            this.groupBoxOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.groupBoxOutputDirectory.Name = "groupBoxOutputDirectory";
+            this.groupBoxOutputDirectory.Size = new System.Drawing.Size(540, 179);
+            this.groupBoxOutputDirectory.TabIndex = 26;
+            this.groupBoxOutputDirectory.TabStop = false;
+            this.groupBoxOutputDirectory.Text = "Individual File Options";
             // 
-            // radButtonBrownOutputFolder
+            // buttonBrowseOutputFolder
             // 
-            this.radButtonBrownOutputFolder.Location = new System.Drawing.Point(509, 143);
-            this.radButtonBrownOutputFolder.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radButtonBrownOutputFolder.Name = "radButtonBrownOutputFolder";
-            this.radButtonBrownOutputFolder.Size = new System.Drawing.Size(31, 23);
-            this.radButtonBrownOutputFolder.TabIndex = 7;
-            this.radButtonBrownOutputFolder.Text = "...";
-            this.radButtonBrownOutputFolder.Click += new System.EventHandler(this.radButtonBrownOutputFolder_Click);
+            this.buttonBrowseOutputFolder.Location = new System.Drawing.Point(509, 143);
+            this.buttonBrowseOutputFolder.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.buttonBrowseOutputFolder.Name = "buttonBrowseOutputFolder";
+            this.buttonBrowseOutputFolder.Size = new System.Drawing.Size(31, 23);
+            this.buttonBrowseOutputFolder.TabIndex = 7;
+            this.buttonBrowseOutputFolder.Text = "...";
+            this.buttonBrowseOutputFolder.Click += new System.EventHandler(this.buttonBrowseOutputFolder_Click);
             // 
-            // radLabelOutputDirectory
+            // labelOutputDirectory
             // 
-            this.radLabelOutputDirectory.AutoSize = true;
-            this.radLabelOutputDirectory.Location = new System.Drawing.Point(6, 122);
-            this.radLabelOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radLabelOutputDirectory.Name = "radLabelOutputDirectory";
-            this.radLabelOutputDirectory.Size = new System.Drawing.Size(96, 15);
-            this.radLabelOutputDirectory.TabIndex = 7;
-            this.radLabelOutputDirectory.Text = "Output Directory";
+            this.labelOutputDirectory.AutoSize = true;
+            this.labelOutputDirectory.Location = new System.Drawing.Point(6, 122);
+            this.labelOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.labelOutputDirectory.Name = "labelOutputDirectory";
+            this.labelOutputDirectory.Size = new System.Drawing.Size(96, 15);
+            this.labelOutputDirectory.TabIndex = 7;
+            this.labelOutputDirectory.Text = "Output Directory";
             // 
-            // radTextBoxOutputDirectory
+            // textBoxOutputDirectory
             // 
-            this.radTextBoxOutputDirectory.Location = new System.Drawing.Point(6, 143);
-            this.radTextBoxOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radTextBoxOutputDirectory.Name = "radTextBoxOutputDirectory";
-            this.radTextBoxOutputDirectory.Size = new System.Drawing.Size(495, 23);
-            this.radTextBoxOutputDirectory.TabIndex = 6;
+            this.textBoxOutputDirectory.Location = new System.Drawing.Point(6, 143);
+            this.textBoxOutputDirectory.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.textBoxOutputDirectory.Name = "textBoxOutputDirectory";
+            this.textBoxOutputDirectory.Size = new System.Drawing.Size(495, 23);
+            this.textBoxOutputDirectory.TabIndex = 6;
             // 
             // checkBoxAppendObjectType
             // 
@@ -988,16 +988,16 @@ namespace SSGUI.Forms
             this.checkBoxRollupTableArtifacts.TabIndex = 5;
             this.checkBoxRollupTableArtifacts.Text = "Rollup table artifacts";
             // 
-            // radRadioButtonScriptToIndividualFiles
+            // radioButtonScriptToIndividualFiles
             // 
-            this.radRadioButtonScriptToIndividualFiles.AutoSize = true;
-            this.radRadioButtonScriptToIndividualFiles.Location = new System.Drawing.Point(7, 6);
-            this.radRadioButtonScriptToIndividualFiles.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radRadioButtonScriptToIndividualFiles.Name = "radRadioButtonScriptToIndividualFiles";
-            this.radRadioButtonScriptToIndividualFiles.Size = new System.Drawing.Size(148, 19);
-            this.radRadioButtonScriptToIndividualFiles.TabIndex = 1;
-            this.radRadioButtonScriptToIndividualFiles.Text = "Script to individual files";
-            this.radRadioButtonScriptToIndividualFiles.CheckedChanged += new System.EventHandler(this.radRadioButtonScriptToIndividualFiles_CheckedChanged);
+            this.radioButtonScriptToIndividualFiles.AutoSize = true;
+            this.radioButtonScriptToIndividualFiles.Location = new System.Drawing.Point(7, 6);
+            this.radioButtonScriptToIndividualFiles.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.radioButtonScriptToIndividualFiles.Name = "radioButtonScriptToIndividualFiles";
+            this.radioButtonScriptToIndividualFiles.Size = new System.Drawing.Size(148, 19);
+            this.radioButtonScriptToIndividualFiles.TabIndex = 1;
+            this.radioButtonScriptToIndividualFiles.Text = "Script to individual files";
+            this.radioButtonScriptToIndividualFiles.CheckedChanged += new System.EventHandler(this.radioButtonScriptToIndividualFiles_CheckedChanged);
             // 
             // checkBoxDoNotOverwriteExistingFiles
             // 
@@ -1042,87 +1042,87 @@ namespace SSGUI.Forms
             this.menuItemOpenLogFolder.Text = "Open log folder";
             this.menuItemOpenLogFolder.Click += new System.EventHandler(this.menuItemOpenLogFolder_Click);
             // 
-            // radButtonGenerate
+            // buttonGenerate
             // 
-            this.radButtonGenerate.ForeColor = System.Drawing.Color.DarkGreen;
-            this.radButtonGenerate.Location = new System.Drawing.Point(478, 429);
-            this.radButtonGenerate.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radButtonGenerate.Name = "radButtonGenerate";
-            this.radButtonGenerate.Size = new System.Drawing.Size(115, 23);
-            this.radButtonGenerate.TabIndex = 26;
-            this.radButtonGenerate.Text = "Generate";
-            this.radButtonGenerate.Click += new System.EventHandler(this.buttonGenerate_Click);
+            this.buttonGenerate.ForeColor = System.Drawing.Color.DarkGreen;
+            this.buttonGenerate.Location = new System.Drawing.Point(478, 429);
+            this.buttonGenerate.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.buttonGenerate.Name = "buttonGenerate";
+            this.buttonGenerate.Size = new System.Drawing.Size(115, 23);
+            this.buttonGenerate.TabIndex = 26;
+            this.buttonGenerate.Text = "Generate";
+            this.buttonGenerate.Click += new System.EventHandler(this.buttonGenerate_Click);
             // 
-            // radMenu1
+            // menuStripMain
             // 
-            this.radMenu1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.radMenuItem1,
-            this.radMenuItem2,
-            this.radMenuItem3});
-            this.radMenu1.Location = new System.Drawing.Point(0, 0);
-            this.radMenu1.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.radMenu1.Name = "radMenu1";
-            this.radMenu1.Size = new System.Drawing.Size(610, 24);
-            this.radMenu1.TabIndex = 27;
-            this.radMenu1.Text = "radMenu1";
+            this.menuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemFile,
+            this.menuItemConnection,
+            this.menuItemHelp});
+            this.menuStripMain.Location = new System.Drawing.Point(0, 0);
+            this.menuStripMain.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.menuStripMain.Name = "menuStripMain";
+            this.menuStripMain.Size = new System.Drawing.Size(610, 24);
+            this.menuStripMain.TabIndex = 27;
+            this.menuStripMain.Text = "menuStripMain";
             // 
-            // radMenuItem1
+            // menuItemFile
             // 
-            this.radMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemOpenProfile,
             this.menuItemSaveProfile,
             this.menuItemFileSeparator,
             this.menuItemLanguage,
-            this.radMenuItemExit});
-            this.radMenuItem1.Name = "radMenuItem1";
-            this.radMenuItem1.Size = new System.Drawing.Size(37, 20);
-            this.radMenuItem1.Text = "File";
+            this.menuItemExit});
+            this.menuItemFile.Name = "menuItemFile";
+            this.menuItemFile.Size = new System.Drawing.Size(37, 20);
+            this.menuItemFile.Text = "File";
             // 
-            // radMenuItemExit
+            // menuItemExit
             // 
-            this.radMenuItemExit.Name = "radMenuItemExit";
-            this.radMenuItemExit.Size = new System.Drawing.Size(158, 22);
-            this.radMenuItemExit.Text = "Exit";
-            this.radMenuItemExit.Click += new System.EventHandler(this.radMenuItemExit_Click);
+            this.menuItemExit.Name = "menuItemExit";
+            this.menuItemExit.Size = new System.Drawing.Size(158, 22);
+            this.menuItemExit.Text = "Exit";
+            this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
             // 
-            // radMenuItem2
+            // menuItemConnection
             // 
-            this.radMenuItem2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.radMenuItemChange});
-            this.radMenuItem2.Name = "radMenuItem2";
-            this.radMenuItem2.Size = new System.Drawing.Size(81, 20);
-            this.radMenuItem2.Text = "Connection";
+            this.menuItemConnection.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemChange});
+            this.menuItemConnection.Name = "menuItemConnection";
+            this.menuItemConnection.Size = new System.Drawing.Size(81, 20);
+            this.menuItemConnection.Text = "Connection";
             // 
-            // radMenuItemChange
+            // menuItemChange
             // 
-            this.radMenuItemChange.Name = "radMenuItemChange";
-            this.radMenuItemChange.Size = new System.Drawing.Size(115, 22);
-            this.radMenuItemChange.Text = "Change";
-            this.radMenuItemChange.Click += new System.EventHandler(this.radMenuItemChange_Click);
+            this.menuItemChange.Name = "menuItemChange";
+            this.menuItemChange.Size = new System.Drawing.Size(115, 22);
+            this.menuItemChange.Text = "Change";
+            this.menuItemChange.Click += new System.EventHandler(this.menuItemChange_Click);
             // 
-            // radMenuItem3
+            // menuItemHelp
             // 
-            this.radMenuItem3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemOpenLogFolder,
-            this.radMenuItemAbout});
-            this.radMenuItem3.Name = "radMenuItem3";
-            this.radMenuItem3.Size = new System.Drawing.Size(44, 20);
-            this.radMenuItem3.Text = "Help";
+            this.menuItemAbout});
+            this.menuItemHelp.Name = "menuItemHelp";
+            this.menuItemHelp.Size = new System.Drawing.Size(44, 20);
+            this.menuItemHelp.Text = "Help";
             // 
-            // radMenuItemAbout
+            // menuItemAbout
             // 
-            this.radMenuItemAbout.Name = "radMenuItemAbout";
-            this.radMenuItemAbout.Size = new System.Drawing.Size(157, 22);
-            this.radMenuItemAbout.Text = "About";
-            this.radMenuItemAbout.Click += new System.EventHandler(this.radMenuItemAbout_Click);
+            this.menuItemAbout.Name = "menuItemAbout";
+            this.menuItemAbout.Size = new System.Drawing.Size(157, 22);
+            this.menuItemAbout.Text = "About";
+            this.menuItemAbout.Click += new System.EventHandler(this.menuItemAbout_Click);
             // 
             // FormMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(610, 464);
-            this.Controls.Add(this.radMenu1);
-            this.Controls.Add(this.radButtonGenerate);
+            this.Controls.Add(this.menuStripMain);
+            this.Controls.Add(this.buttonGenerate);
             this.Controls.Add(this.tabControl1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -1136,28 +1136,28 @@ namespace SSGUI.Forms
             this.tabControl1.ResumeLayout(false);
             this.tabPageObjects.ResumeLayout(false);
             this.tabPageObjects.PerformLayout();
-            this.radGroupBox1.ResumeLayout(false);
-            this.radGroupBox1.PerformLayout();
+            this.groupBoxSelectionMode.ResumeLayout(false);
+            this.groupBoxSelectionMode.PerformLayout();
             this.contextMenuTree.ResumeLayout(false);
             this.tabPageScriptTypes.ResumeLayout(false);
-            this.radGroupBox4.ResumeLayout(false);
-            this.radGroupBox4.PerformLayout();
-            this.radGroupBox5.ResumeLayout(false);
-            this.radGroupBox5.PerformLayout();
-            this.radGroupBox3.ResumeLayout(false);
-            this.radGroupBox3.PerformLayout();
+            this.groupBoxObjectTypes.ResumeLayout(false);
+            this.groupBoxObjectTypes.PerformLayout();
+            this.groupBoxDataAndModels.ResumeLayout(false);
+            this.groupBoxDataAndModels.PerformLayout();
+            this.groupBoxTableDependencies.ResumeLayout(false);
+            this.groupBoxTableDependencies.PerformLayout();
             this.tabPageOptions.ResumeLayout(false);
             this.tabPageOptions.PerformLayout();
             this.tabPageCodeOptions.ResumeLayout(false);
             this.tabPageCodeOptions.PerformLayout();
             this.tabPageDestination.ResumeLayout(false);
             this.tabPageDestination.PerformLayout();
-            this.radGroupBoxScriptToSingleFile.ResumeLayout(false);
-            this.radGroupBoxScriptToSingleFile.PerformLayout();
-            this.radGroupBoxOutputDirectory.ResumeLayout(false);
-            this.radGroupBoxOutputDirectory.PerformLayout();
-            this.radMenu1.ResumeLayout(false);
-            this.radMenu1.PerformLayout();
+            this.groupBoxScriptToSingleFile.ResumeLayout(false);
+            this.groupBoxScriptToSingleFile.PerformLayout();
+            this.groupBoxOutputDirectory.ResumeLayout(false);
+            this.groupBoxOutputDirectory.PerformLayout();
+            this.menuStripMain.ResumeLayout(false);
+            this.menuStripMain.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -1169,7 +1169,7 @@ namespace SSGUI.Forms
         private System.Windows.Forms.TabPage tabPageObjects;
         private System.Windows.Forms.TabPage tabPageOptions;
         private System.Windows.Forms.TabPage tabPageDestination;
-        private System.Windows.Forms.TreeView radTreeViewObjects;
+        private System.Windows.Forms.TreeView treeViewObjects;
         private System.Windows.Forms.TextBox textBoxFilter;
         private System.Windows.Forms.ContextMenuStrip contextMenuTree;
         private System.Windows.Forms.ToolStripMenuItem menuItemCheckShown;
@@ -1222,33 +1222,33 @@ namespace SSGUI.Forms
         private System.Windows.Forms.RadioButton radioButtonExportCSharpModels;
         private System.Windows.Forms.RadioButton radioButtonDataAndSchema;
         private System.Windows.Forms.Button buttonClearAll;
-        private System.Windows.Forms.GroupBox radGroupBox1;
-        private System.Windows.Forms.Button radButtonGenerate;
-        private System.Windows.Forms.MenuStrip radMenu1;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItemExit;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItem2;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItemChange;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItem3;
-        private System.Windows.Forms.ToolStripMenuItem radMenuItemAbout;
-        private System.Windows.Forms.GroupBox radGroupBoxScriptToSingleFile;
-        private System.Windows.Forms.Button radButtonBrownOutputFile;
-        private System.Windows.Forms.Label radLabelScriptToSingleFile;
-        private System.Windows.Forms.TextBox radTextBoxOutputFile;
-        private System.Windows.Forms.RadioButton radRadioButtonScriptToSingleFile;
-        private System.Windows.Forms.GroupBox radGroupBoxOutputDirectory;
-        private System.Windows.Forms.Button radButtonBrownOutputFolder;
-        private System.Windows.Forms.Label radLabelOutputDirectory;
-        private System.Windows.Forms.TextBox radTextBoxOutputDirectory;
-        private System.Windows.Forms.RadioButton radRadioButtonScriptToIndividualFiles;
+        private System.Windows.Forms.GroupBox groupBoxSelectionMode;
+        private System.Windows.Forms.Button buttonGenerate;
+        private System.Windows.Forms.MenuStrip menuStripMain;
+        private System.Windows.Forms.ToolStripMenuItem menuItemFile;
+        private System.Windows.Forms.ToolStripMenuItem menuItemExit;
+        private System.Windows.Forms.ToolStripMenuItem menuItemConnection;
+        private System.Windows.Forms.ToolStripMenuItem menuItemChange;
+        private System.Windows.Forms.ToolStripMenuItem menuItemHelp;
+        private System.Windows.Forms.ToolStripMenuItem menuItemAbout;
+        private System.Windows.Forms.GroupBox groupBoxScriptToSingleFile;
+        private System.Windows.Forms.Button buttonBrowseOutputFile;
+        private System.Windows.Forms.Label labelScriptToSingleFile;
+        private System.Windows.Forms.TextBox textBoxOutputFile;
+        private System.Windows.Forms.RadioButton radioButtonScriptToSingleFile;
+        private System.Windows.Forms.GroupBox groupBoxOutputDirectory;
+        private System.Windows.Forms.Button buttonBrowseOutputFolder;
+        private System.Windows.Forms.Label labelOutputDirectory;
+        private System.Windows.Forms.TextBox textBoxOutputDirectory;
+        private System.Windows.Forms.RadioButton radioButtonScriptToIndividualFiles;
         private System.Windows.Forms.CheckBox checkBoxIncludeNocount;
-        private System.Windows.Forms.Label radLabelMaxDataRowsPerFile;
-        private System.Windows.Forms.TextBox radTextBoxMaxDataRowsPerFile;
+        private System.Windows.Forms.Label labelMaxDataRowsPerFile;
+        private System.Windows.Forms.TextBox textBoxMaxDataRowsPerFile;
         private System.Windows.Forms.CheckBox checkBoxUseIdentityInsert;
         private System.Windows.Forms.CheckBox checkBoxScriptCheckConstraints;
-        private System.Windows.Forms.GroupBox radGroupBox3;
-        private System.Windows.Forms.GroupBox radGroupBox5;
-        private System.Windows.Forms.GroupBox radGroupBox4;
+        private System.Windows.Forms.GroupBox groupBoxTableDependencies;
+        private System.Windows.Forms.GroupBox groupBoxDataAndModels;
+        private System.Windows.Forms.GroupBox groupBoxObjectTypes;
         private System.Windows.Forms.CheckBox checkBoxScriptFullTextIndexes;
         private System.Windows.Forms.CheckBox checkBoxScriptEdgeConstraints;
         private System.Windows.Forms.CheckBox checkBoxScriptExtendedProperties;

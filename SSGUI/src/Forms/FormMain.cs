@@ -51,7 +51,7 @@ namespace SSGUI.Forms
 
         private void EnableForm(bool enabled)
         {
-            radButtonGenerate.Enabled = enabled;
+            buttonGenerate.Enabled = enabled;
         }
 
         SQLConnectionAttributes connectionInfo;
@@ -628,7 +628,7 @@ namespace SSGUI.Forms
         {
             // The tree is cleared even when enumeration failed, so an error leaves an empty tree
             // rather than objects from the previous database.
-            radTreeViewObjects.Nodes.Clear();
+            treeViewObjects.Nodes.Clear();
 
             if (e.Result != null)
             {
@@ -639,7 +639,7 @@ namespace SSGUI.Forms
                 else
                 {
                     var uiDatabaseObjects = (UIDatabaseObjects)e.Result;
-                    radTreeViewObjects.Nodes.Add(uiDatabaseObjects.FirstLevelObjects);
+                    treeViewObjects.Nodes.Add(uiDatabaseObjects.FirstLevelObjects);
                     // The children are captured before the filter is cleared and the selection
                     // restored, so that both later steps work from the full set of nodes.
                     ObjectTreeLogic.CaptureChildren(uiDatabaseObjects.FirstLevelObjects);
@@ -693,20 +693,20 @@ namespace SSGUI.Forms
             // C# models are only allowed when scripting to individual files; any selected node
             // with ExportCSharpModels blocks single-file output.
             if (AllNodes()
-                .Count(o => o.Type != BasicSQLObjectType.Folder && o.ExportCSharpModels) > 0 && !radRadioButtonScriptToIndividualFiles.Checked)
+                .Count(o => o.Type != BasicSQLObjectType.Folder && o.ExportCSharpModels) > 0 && !radioButtonScriptToIndividualFiles.Checked)
             {
                 MessageBox.Show(StaticLocalizer.Localize("You cannot export C# models to a single file. Deselect \"Script to Individual Files\" on the output tab."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
 
-            if (radRadioButtonScriptToIndividualFiles.Checked == true && ((IEnumerable<char>)(radTextBoxOutputDirectory.Text)).IsNullOrEmpty())
+            if (radioButtonScriptToIndividualFiles.Checked == true && ((IEnumerable<char>)(textBoxOutputDirectory.Text)).IsNullOrEmpty())
             {
                 MessageBox.Show(StaticLocalizer.Localize("You must select an output folder if you are scripting to individual files."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
-            if (radRadioButtonScriptToSingleFile.Checked == true && ((IEnumerable<char>)(radTextBoxOutputFile.Text)).IsNullOrEmpty())
+            if (radioButtonScriptToSingleFile.Checked == true && ((IEnumerable<char>)(textBoxOutputFile.Text)).IsNullOrEmpty())
             {
                 MessageBox.Show(StaticLocalizer.Localize("You must select an output file if you are scripting to a single file."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -721,22 +721,22 @@ namespace SSGUI.Forms
 
             // In single-file mode, confirmation is needed only when the file already exists. The
             // default button is No, so pressing Enter does not overwrite.
-            if (!radRadioButtonScriptToIndividualFiles.Checked)
+            if (!radioButtonScriptToIndividualFiles.Checked)
             {
-                if (File.Exists(radTextBoxOutputFile.Text) && MessageBox.Show(StaticLocalizer.Localize("Overwrite existing file?"), StaticLocalizer.Localize("Confirm Overwrite"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                if (File.Exists(textBoxOutputFile.Text) && MessageBox.Show(StaticLocalizer.Localize("Overwrite existing file?"), StaticLocalizer.Localize("Confirm Overwrite"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 {
                     return;
                 }
 
-                destination = radTextBoxOutputFile.Text;
+                destination = textBoxOutputFile.Text;
             }
             else
             {
                 try
                 {
-                    if (!Directory.Exists(radTextBoxOutputDirectory.Text))
+                    if (!Directory.Exists(textBoxOutputDirectory.Text))
                     {
-                        Directory.CreateDirectory(radTextBoxOutputDirectory.Text);
+                        Directory.CreateDirectory(textBoxOutputDirectory.Text);
                     }
                 }
                 catch
@@ -747,7 +747,7 @@ namespace SSGUI.Forms
 
                 // Finding either .sql or .cs files triggers the prompt. Yes deletes them during
                 // generation, No keeps them, and Cancel aborts the whole run.
-                if (!Utility.IsDirectoryEmpty(radTextBoxOutputDirectory.Text, "*.sql") || !Utility.IsDirectoryEmpty(radTextBoxOutputDirectory.Text, "*.cs"))
+                if (!Utility.IsDirectoryEmpty(textBoxOutputDirectory.Text, "*.sql") || !Utility.IsDirectoryEmpty(textBoxOutputDirectory.Text, "*.cs"))
                 {
                     var response = MessageBox.Show(StaticLocalizer.Localize("The selected directory contains sql/cs files. Would you like to automatically delete these files before processing?"), StaticLocalizer.Localize("Clean Destination Directory?"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                     if (response == DialogResult.Yes)
@@ -764,7 +764,7 @@ namespace SSGUI.Forms
                     }
                 }
 
-                destination = radTextBoxOutputDirectory.Text;
+                destination = textBoxOutputDirectory.Text;
             }
 
             #endregion
@@ -777,12 +777,12 @@ namespace SSGUI.Forms
             {
                 FileAttributes attr = File.GetAttributes(destination);
 
-                if (radRadioButtonScriptToIndividualFiles.Checked && !attr.HasFlag(FileAttributes.Directory))
+                if (radioButtonScriptToIndividualFiles.Checked && !attr.HasFlag(FileAttributes.Directory))
                 {
                     MessageBox.Show(StaticLocalizer.Localize("When \"Script to Individual Files\" is selected, you must specify a destination directory. Currently, the destination points to a file."), StaticLocalizer.Localize("Information Required"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                if (!radRadioButtonScriptToIndividualFiles.Checked && attr.HasFlag(FileAttributes.Directory))
+                if (!radioButtonScriptToIndividualFiles.Checked && attr.HasFlag(FileAttributes.Directory))
                 {
                     MessageBox.Show(StaticLocalizer.Localize("When \"Script to Individual Files\" is NOT selected, you must specify a destination file. Currently, the destination points to a directory."), StaticLocalizer.Localize("Information Required"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -795,7 +795,7 @@ namespace SSGUI.Forms
 
             // The button is off while the modal generation dialog runs, and is turned back on only
             // after that dialog returns.
-            radButtonGenerate.Enabled = false;
+            buttonGenerate.Enabled = false;
 
             // Settings and the current selection are written before generation starts, so they are
             // kept even if the run is interrupted.
@@ -824,13 +824,13 @@ namespace SSGUI.Forms
                 dlgGenerate.ShowDialog();
             }
 
-            radButtonGenerate.Enabled = true;
+            buttonGenerate.Enabled = true;
         }
 
         /// <summary>
         /// Every node in the tree, including nested object type folders, in document order.
         /// </summary>
-        private List<ObjectTreeNode> AllNodes() => ObjectTreeLogic.Enumerate(radTreeViewObjects.Nodes.Cast<TreeNode>().ToList()).ToList();
+        private List<ObjectTreeNode> AllNodes() => ObjectTreeLogic.Enumerate(treeViewObjects.Nodes.Cast<TreeNode>().ToList()).ToList();
 
         /// <summary>
         /// When none of the other selection-mode radios is checked, the mode falls back to Schema.
@@ -880,7 +880,7 @@ namespace SSGUI.Forms
             SaveRememberedSelection();
         }
 
-        private void radTreeViewObjects_AfterCheck(object sender, TreeViewEventArgs e)
+        private void treeViewObjects_AfterCheck(object sender, TreeViewEventArgs e)
         {
             // Checking children from inside this handler fires AfterCheck again. The guard drops
             // those nested calls, so propagation happens once, starting from the node the user
@@ -969,7 +969,7 @@ namespace SSGUI.Forms
                 DestinationOptions =
                 {
                     DestinationPath = destinationPath,
-                    ScriptToIndividualFiles = radRadioButtonScriptToIndividualFiles.Checked,
+                    ScriptToIndividualFiles = radioButtonScriptToIndividualFiles.Checked,
                     PrependSequentialNumber = checkBoxPrependSequentialNumber.Checked,
                     DeleteExistingFiles = deleteExistingFiles,
                     RollupTableArtifacts = checkBoxRollupTableArtifacts.Checked,
@@ -992,7 +992,7 @@ namespace SSGUI.Forms
             // Text that does not parse falls back to 25000; for example, "abc" gives 25000. "0" or
             // a negative number parses and is passed on as is, while ApplyOptions shows any value
             // of 0 or below as 25000.
-            if (!int.TryParse(radTextBoxMaxDataRowsPerFile.Text, out int maxDataRows))
+            if (!int.TryParse(textBoxMaxDataRowsPerFile.Text, out int maxDataRows))
             {
                 maxDataRows = 25000;
             }
@@ -1032,7 +1032,7 @@ namespace SSGUI.Forms
         /// <summary>
         /// The root node of the object tree, which holds the database node.
         /// </summary>
-        private TreeNode? TreeRoot => radTreeViewObjects.Nodes.Count > 0 ? radTreeViewObjects.Nodes[0] : null;
+        private TreeNode? TreeRoot => treeViewObjects.Nodes.Count > 0 ? treeViewObjects.Nodes[0] : null;
 
         /// <summary>
         /// Applies the filter to the tree.
@@ -1048,7 +1048,7 @@ namespace SSGUI.Forms
             // The filter rebuilds and re-checks nodes. The flag makes AfterCheck ignore those
             // checks, and BeginUpdate/EndUpdate avoid a repaint for each node.
             selectionModeChanging = true;
-            radTreeViewObjects.BeginUpdate();
+            treeViewObjects.BeginUpdate();
             try
             {
                 ObjectTreeLogic.ApplyFilter(root, textBoxFilter.Text);
@@ -1059,7 +1059,7 @@ namespace SSGUI.Forms
             }
             finally
             {
-                radTreeViewObjects.EndUpdate();
+                treeViewObjects.EndUpdate();
                 selectionModeChanging = false;
             }
         }
@@ -1097,34 +1097,34 @@ namespace SSGUI.Forms
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private void radTreeViewObjects_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        private void treeViewObjects_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             //Select the node under the cursor so the operations in the context menu don't act on the wrong node.
             if (e.Button == MouseButtons.Right)
             {
-                radTreeViewObjects.SelectedNode = e.Node;
+                treeViewObjects.SelectedNode = e.Node;
             }
         }
 
         private void menuItemCheckShown_Click(object sender, EventArgs e)
         {
             // With no node selected, the whole tree from the root is checked.
-            SetNodeChecked(radTreeViewObjects.SelectedNode ?? TreeRoot, true);
+            SetNodeChecked(treeViewObjects.SelectedNode ?? TreeRoot, true);
         }
 
         private void menuItemUncheckShown_Click(object sender, EventArgs e)
         {
-            SetNodeChecked(radTreeViewObjects.SelectedNode ?? TreeRoot, false);
+            SetNodeChecked(treeViewObjects.SelectedNode ?? TreeRoot, false);
         }
 
         private void menuItemExpandAll_Click(object sender, EventArgs e)
         {
-            radTreeViewObjects.ExpandAll();
+            treeViewObjects.ExpandAll();
         }
 
         private void menuItemCollapseAll_Click(object sender, EventArgs e)
         {
-            radTreeViewObjects.CollapseAll();
+            treeViewObjects.CollapseAll();
             // The root is expanded again, so the folders stay visible after collapsing.
             TreeRoot?.Expand();
         }
@@ -1169,14 +1169,14 @@ namespace SSGUI.Forms
             {
                 // Only the path for the active mode is saved; the inactive field's path is not
                 // part of a profile.
-                var destination = radRadioButtonScriptToIndividualFiles.Checked
-                    ? radTextBoxOutputDirectory.Text : radTextBoxOutputFile.Text;
+                var destination = radioButtonScriptToIndividualFiles.Checked
+                    ? textBoxOutputDirectory.Text : textBoxOutputFile.Text;
 
                 //Deleting the existing files is a one-shot action, so it is never saved.
                 var profile = BuildGenerationOptions(destination, false);
 
                 profile.ObjectSelections.AddRange(
-                    ObjectTreeLogic.ToSelections(radTreeViewObjects.Nodes.Cast<TreeNode>().ToList(), false));
+                    ObjectTreeLogic.ToSelections(treeViewObjects.Nodes.Cast<TreeNode>().ToList(), false));
 
                 GenerationProfile.Save(profile, dlgSave.FileName);
                 Log.Info($"Saved profile {dlgSave.FileName}.");
@@ -1255,7 +1255,7 @@ namespace SSGUI.Forms
             selectionModeChanging = true;
             try
             {
-                ObjectTreeLogic.ApplyProfile(radTreeViewObjects.Nodes.Cast<TreeNode>().ToList(), profile, CurrentOption);
+                ObjectTreeLogic.ApplyProfile(treeViewObjects.Nodes.Cast<TreeNode>().ToList(), profile, CurrentOption);
             }
             finally
             {
@@ -1307,7 +1307,7 @@ namespace SSGUI.Forms
                 // SaveSettings.
                 var profile = new GenerationOptions();
                 profile.ObjectSelections.AddRange(
-                    ObjectTreeLogic.ToSelections(radTreeViewObjects.Nodes.Cast<TreeNode>().ToList(), false));
+                    ObjectTreeLogic.ToSelections(treeViewObjects.Nodes.Cast<TreeNode>().ToList(), false));
 
                 GenerationProfile.Save(profile, RememberedSelectionPath());
             }
@@ -1347,19 +1347,19 @@ namespace SSGUI.Forms
             // Both radios are set explicitly, so the pair is consistent even when the Checked
             // value does not change and no CheckedChanged fires. The handler is then called
             // directly, since it fires only for the first radio, before the second is set.
-            radRadioButtonScriptToIndividualFiles.Checked = destination.ScriptToIndividualFiles;
-            radRadioButtonScriptToSingleFile.Checked = !destination.ScriptToIndividualFiles;
-            radRadioButtonScriptToIndividualFiles_CheckedChanged(null!, null!);
+            radioButtonScriptToIndividualFiles.Checked = destination.ScriptToIndividualFiles;
+            radioButtonScriptToSingleFile.Checked = !destination.ScriptToIndividualFiles;
+            radioButtonScriptToIndividualFiles_CheckedChanged(null!, null!);
             // An empty path leaves the current text box value in place rather than clearing it.
             if (!string.IsNullOrEmpty(destination.DestinationPath))
             {
                 if (destination.ScriptToIndividualFiles)
                 {
-                    radTextBoxOutputDirectory.Text = destination.DestinationPath;
+                    textBoxOutputDirectory.Text = destination.DestinationPath;
                 }
                 else
                 {
-                    radTextBoxOutputFile.Text = destination.DestinationPath;
+                    textBoxOutputFile.Text = destination.DestinationPath;
                 }
             }
             checkBoxPrependSequentialNumber.Checked = destination.PrependSequentialNumber;
@@ -1381,7 +1381,7 @@ namespace SSGUI.Forms
             checkBoxIncludeNocount.Checked = sqlOptions.IncludeNoCount;
             checkBoxUseIdentityInsert.Checked = sqlOptions.UseIdentityInsert;
             // A stored value of 0 or below is shown as 25000.
-            radTextBoxMaxDataRowsPerFile.Text =
+            textBoxMaxDataRowsPerFile.Text =
                 (sqlOptions.MaxDataRowsPerFile > 0 ? sqlOptions.MaxDataRowsPerFile : 25000).ToString();
 
             var scriptTypes = options.ScriptTypes;
@@ -1436,8 +1436,8 @@ namespace SSGUI.Forms
                 });
                 // The directory and file paths come from their own settings fields, so both are
                 // restored whatever mode is active.
-                radTextBoxOutputDirectory.Text = settings.DestinationDirectory ?? string.Empty;
-                radTextBoxOutputFile.Text = settings.DestinationFile ?? string.Empty;
+                textBoxOutputDirectory.Text = settings.DestinationDirectory ?? string.Empty;
+                textBoxOutputFile.Text = settings.DestinationFile ?? string.Empty;
             }
             catch (Exception ex)
             {
@@ -1446,7 +1446,7 @@ namespace SSGUI.Forms
 
             // Called directly so the enabled states match the loaded mode even when no
             // CheckedChanged fired. The handler reads neither argument.
-            radRadioButtonScriptToIndividualFiles_CheckedChanged(null!, null!);
+            radioButtonScriptToIndividualFiles_CheckedChanged(null!, null!);
         }
 
         private void SaveSettings()
@@ -1463,8 +1463,8 @@ namespace SSGUI.Forms
                 settings.DestinationOptions = options.DestinationOptions;
                 settings.ScriptTypes = options.ScriptTypes;
                 settings.CodeScriptingOptions = options.CodeScriptingOptions;
-                settings.DestinationDirectory = radTextBoxOutputDirectory.Text;
-                settings.DestinationFile = radTextBoxOutputFile.Text;
+                settings.DestinationDirectory = textBoxOutputDirectory.Text;
+                settings.DestinationFile = textBoxOutputFile.Text;
                 settings.Save();
             }
             catch (Exception ex)
@@ -1483,7 +1483,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportSchema);
+            CheckSelectedModeNodes(treeViewObjects.Nodes, ObjectTreeNodeOption.ExportSchema);
         }
 
         private void radioButtonExportData_CheckedChanged(object sender, EventArgs args)
@@ -1493,7 +1493,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportData);
+            CheckSelectedModeNodes(treeViewObjects.Nodes, ObjectTreeNodeOption.ExportData);
         }
 
         private void radioButtonDataAndSchema_CheckedChanged(object sender, EventArgs args)
@@ -1503,7 +1503,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.DataAndSchema);
+            CheckSelectedModeNodes(treeViewObjects.Nodes, ObjectTreeNodeOption.DataAndSchema);
         }
 
         private void buttonClearAll_Click(object sender, EventArgs e)
@@ -1511,7 +1511,7 @@ namespace SSGUI.Forms
             selectionModeChanging = true;
             try
             {
-                ObjectTreeLogic.ClearAll(radTreeViewObjects.Nodes.Cast<TreeNode>().ToList(), CurrentOption);
+                ObjectTreeLogic.ClearAll(treeViewObjects.Nodes.Cast<TreeNode>().ToList(), CurrentOption);
             }
             catch (Exception ex)
             {
@@ -1530,7 +1530,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.DoNotUpdateExistingData);
+            CheckSelectedModeNodes(treeViewObjects.Nodes, ObjectTreeNodeOption.DoNotUpdateExistingData);
         }
         private void radioButtonExportCSharpModels_CheckedChanged(object sender, EventArgs args)
         {
@@ -1539,7 +1539,7 @@ namespace SSGUI.Forms
                 return;
             }
 
-            CheckSelectedModeNodes(radTreeViewObjects.Nodes, ObjectTreeNodeOption.ExportCSharpModels);
+            CheckSelectedModeNodes(treeViewObjects.Nodes, ObjectTreeNodeOption.ExportCSharpModels);
         }
 
         /// <summary>
@@ -1554,7 +1554,7 @@ namespace SSGUI.Forms
             checkBoxIncludeValidateProperty.Checked = radioButtonScriptFullPropertyConstructs.Checked;
         }
 
-        private void radMenuItemAbout_Click(object sender, EventArgs e)
+        private void menuItemAbout_Click(object sender, EventArgs e)
         {
             using var dlgAbout = new FormAbout("SQL Script Generator", this.Icon, Resource.Logo128, false, null,
                 (assemblyName, vi) => vi.CompanyName?.ToLower()?.Contains("velnorel") == true || vi.CompanyName?.ToLower()?.Contains("welmetia") == true);
@@ -1562,29 +1562,29 @@ namespace SSGUI.Forms
             dlgAbout.ShowDialog();
         }
 
-        private void radMenuItemChange_Click(object sender, EventArgs e)
+        private void menuItemChange_Click(object sender, EventArgs e)
         {
             SetupConnection();
         }
 
-        private void radMenuItemExit_Click(object sender, EventArgs e)
+        private void menuItemExit_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        private void radButtonBrownOutputFolder_Click(object sender, EventArgs e)
+        private void buttonBrowseOutputFolder_Click(object sender, EventArgs e)
         {
             try
             {
                 using var dlgFolder = new FolderBrowserDialog();
                 // The dialog opens at the current path so the user can browse from it.
-                dlgFolder.SelectedPath = radTextBoxOutputDirectory.Text;
+                dlgFolder.SelectedPath = textBoxOutputDirectory.Text;
                 dlgFolder.ShowNewFolderButton = true;
                 dlgFolder.Description = StaticLocalizer.Localize("Select the directory where the generated scripts will be placed.");
 
                 if (dlgFolder.ShowDialog() == DialogResult.OK)
                 {
-                    radTextBoxOutputDirectory.Text = dlgFolder.SelectedPath;
+                    textBoxOutputDirectory.Text = dlgFolder.SelectedPath;
                 }
             }
             catch (Exception ex)
@@ -1593,7 +1593,7 @@ namespace SSGUI.Forms
             }
         }
 
-        private void radButtonBrownOutputFile_Click(object sender, EventArgs e)
+        private void buttonBrowseOutputFile_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1603,11 +1603,11 @@ namespace SSGUI.Forms
                 dlgSave.CheckPathExists = true;
                 dlgSave.CheckFileExists = false;
                 // CheckFileExists is false because the output file usually does not exist yet.
-                dlgSave.FileName = radTextBoxOutputFile.Text;
+                dlgSave.FileName = textBoxOutputFile.Text;
 
                 if (dlgSave.ShowDialog() == DialogResult.OK)
                 {
-                    radTextBoxOutputFile.Text = dlgSave.FileName;
+                    textBoxOutputFile.Text = dlgSave.FileName;
                 }
             }
             catch (Exception ex)
@@ -1616,23 +1616,23 @@ namespace SSGUI.Forms
             }
         }
 
-        private void radRadioButtonScriptToIndividualFiles_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonScriptToIndividualFiles_CheckedChanged(object sender, EventArgs e)
         {
             // Each option group is enabled only for its own output mode; the single-file group
             // follows the other radio.
-            checkBoxRollupTableArtifacts.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            checkBoxPrependSchemaName.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            checkBoxPrependSequentialNumber.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            checkBoxAppendObjectType.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            radTextBoxOutputDirectory.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            radLabelOutputDirectory.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            radButtonBrownOutputFolder.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
-            radGroupBoxOutputDirectory.Enabled = radRadioButtonScriptToIndividualFiles.Checked;
+            checkBoxRollupTableArtifacts.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            checkBoxPrependSchemaName.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            checkBoxPrependSequentialNumber.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            checkBoxAppendObjectType.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            textBoxOutputDirectory.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            labelOutputDirectory.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            buttonBrowseOutputFolder.Enabled = radioButtonScriptToIndividualFiles.Checked;
+            groupBoxOutputDirectory.Enabled = radioButtonScriptToIndividualFiles.Checked;
 
-            radGroupBoxScriptToSingleFile.Enabled = radRadioButtonScriptToSingleFile.Checked;
-            radLabelScriptToSingleFile.Enabled = radRadioButtonScriptToSingleFile.Checked;
-            radTextBoxOutputFile.Enabled = radRadioButtonScriptToSingleFile.Checked;
-            radButtonBrownOutputFile.Enabled = radRadioButtonScriptToSingleFile.Checked;
+            groupBoxScriptToSingleFile.Enabled = radioButtonScriptToSingleFile.Checked;
+            labelScriptToSingleFile.Enabled = radioButtonScriptToSingleFile.Checked;
+            textBoxOutputFile.Enabled = radioButtonScriptToSingleFile.Checked;
+            buttonBrowseOutputFile.Enabled = radioButtonScriptToSingleFile.Checked;
         }
 
         /// <summary>
