@@ -1,4 +1,3 @@
-using ZALRANEX;
 using ZALRANEX.Attributes;
 using System;
 using System.Collections.Generic;

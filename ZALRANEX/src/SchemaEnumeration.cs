@@ -2,7 +2,6 @@ using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using NTDLS.EmbeddedResource;
-using ZALRANEX;
 using ZALRANEX.Attributes;
 using System;
 using System.Collections.Generic;
@@ -28,10 +27,10 @@ namespace ZALRANEX
         {
             // The major version chooses between query variants below, so it is read before any
             // query runs.
-            var sqlVersion = Helpers.GetSQLServerVersion(generationOptions.ConnectionInfo.ConnectionString.ToString());
+            var sqlVersion = Helpers.GetSQLServerVersion(generationOptions.ConnectionInfo.ConnectionString);
 
             List<DatabaseEnumerationObject> objects = new();
-            using var cn = new SqlConnection(generationOptions.ConnectionInfo.ConnectionString.ToString());
+            using var cn = new SqlConnection(generationOptions.ConnectionInfo.ConnectionString);
             cn.Open();
             // The SMO database object is looked up here, though every query below runs directly on
             // cn.

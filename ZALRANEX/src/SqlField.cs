@@ -26,7 +26,7 @@ namespace ZALRANEX
         public bool RequiresEncapsulation => DoesTypeRequiresEncapsulation(Type.DataTypeName);
 
         /// <summary>
-        /// Gets the SQL string value of the field in the supplied SqlDataeader.
+        /// Gets the SQL string value of the field in the supplied SqlDataReader.
         /// </summary>
         /// <param name="reader"></param>
         /// <returns></returns>
@@ -57,7 +57,7 @@ namespace ZALRANEX
             else if (Type.DataTypeName == "bit")
             {
                 // A bool would format as True or False, so bit is written as 1 or 0.
-                return $"{((bool)reader[Name] == true ? 1 : 0)}";
+                return $"{((bool)reader[Name] ? 1 : 0)}";
             }
             else if (Type.DataTypeName == "binary" || Type.DataTypeName == "varbinary" || Type.DataTypeName == "varbinarymax" || Type.DataTypeName == "image")
             {
@@ -120,7 +120,7 @@ namespace ZALRANEX
             else if (
                 dataTypeName == "date" || dataTypeName == "bit" || dataTypeName == "int" || dataTypeName == "bigint" || dataTypeName == "money"
                 || dataTypeName == "smallmoney" || dataTypeName == "smallint" || dataTypeName == "tinyint" || dataTypeName == "float" || dataTypeName == "image"
-                || dataTypeName == "bigint" || dataTypeName == "sql_variant" || dataTypeName == "time"
+                || dataTypeName == "sql_variant" || dataTypeName == "time"
                 || dataTypeName == "datetime" || dataTypeName == "smalldatetime" || dataTypeName == "datetimeoffset" || dataTypeName == "ntext"
                 || dataTypeName == "text" || dataTypeName == "uniqueidentifier" || dataTypeName == "xml")
             {
@@ -134,7 +134,7 @@ namespace ZALRANEX
             {
                 // Only the last segment is kept, unbracketed, e.g. dbo.phone gives phone.
                 var split = dataTypeName.Split('.');
-                return "[" + Name + $"] {split[split.Count() - 1]}";
+                return "[" + Name + $"] {split[split.Length - 1]}";
             }
             else
             {

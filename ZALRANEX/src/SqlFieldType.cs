@@ -1,5 +1,3 @@
-using System;
-
 namespace ZALRANEX
 {
     /// <summary>
@@ -11,7 +9,7 @@ namespace ZALRANEX
 
         public string DataTypeName { get; set; }
 
-        public Int16 NumericPrecision { get; set; }
+        public short NumericPrecision { get; set; }
 
         public short NumericScale { get; set; }
 

@@ -1,6 +1,3 @@
-using ZALRANEX;
-using System.Collections.Concurrent;
-
 namespace ZALRANEX
 {
     /// <summary>

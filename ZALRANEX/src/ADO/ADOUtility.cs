@@ -1,5 +1,4 @@
 using Microsoft.Data.SqlClient;
-using ZALRANEX;
 using System;
 
 namespace ZALRANEX.ADO
@@ -15,7 +14,7 @@ namespace ZALRANEX.ADO
         {
             errorText = string.Empty;
 
-            using (var sconn = new SqlConnection(connectionInfo.ConnectionString.ToString()))
+            using (var sconn = new SqlConnection(connectionInfo.ConnectionString))
             {
                 try
                 {

@@ -4,7 +4,6 @@ namespace ZALRANEX.Attributes
     /// A progress snapshot: Current is the position within TotalCount.
     /// </summary>
     public class ProcessStatus
-
     {
         public string? Key { get; set; }
 

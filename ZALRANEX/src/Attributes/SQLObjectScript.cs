@@ -1,4 +1,3 @@
-using ZALRANEX;
 using System.Collections.Generic;
 
 namespace ZALRANEX.Attributes
@@ -80,7 +79,7 @@ namespace ZALRANEX.Attributes
         }
 
         /// <summary>
-        /// The name of hte object, this name should be unique within the database.
+        /// The name of the object, this name should be unique within the database.
         /// This name should not contain spaces.
         /// </summary>
         public string ObjectName { get; set; }

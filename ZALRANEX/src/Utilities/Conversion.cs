@@ -1,4 +1,3 @@
-using ZALRANEX;
 using System;
 
 namespace ZALRANEX.Utilities
@@ -23,9 +22,9 @@ namespace ZALRANEX.Utilities
                 return false;
             }
 
-            if (int.TryParse(str, out int value2))
+            if (int.TryParse(str, out int number))
             {
-                return value2 != 0;
+                return number != 0;
             }
 
             // Any other text throws.
