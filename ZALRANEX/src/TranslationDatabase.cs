@@ -138,15 +138,15 @@ namespace ZALRANEX
             {
                 string code;
                 // Lets a code such as "no" use the column stored as "nb".
-                string code2 = _alternateCodes.TryGetValue(current.Name, out code) ? code : current.Name;
+                string lookupCode = _alternateCodes.TryGetValue(current.Name, out code) ? code : current.Name;
 
                 List<string> candidateNames = new List<string>();
 
                 CultureInfoSettings supported;
-                if (_supportedCultures.TryGetByCode(code2, out supported))
+                if (_supportedCultures.TryGetByCode(lookupCode, out supported))
                     candidateNames.Add(supported.Name);
 
-                candidateNames.Add(code2);
+                candidateNames.Add(lookupCode);
                 candidateNames.Add(current.EnglishName);
 
                 foreach (string candidate in candidateNames)

@@ -16,7 +16,7 @@ namespace ZALRANEX.Security
             LocalMachine
         }
 
-        private byte[] aditionalEntropy;
+        private byte[] additionalEntropy;
         private DataProtectionScope protectionScope;
 
         public Protection(ProtectionScope scope, string salt)
@@ -31,7 +31,7 @@ namespace ZALRANEX.Security
             }
 
             // The salt is encoded as UTF-16, the same encoding used for the data.
-            aditionalEntropy = Encoding.Unicode.GetBytes(salt);
+            additionalEntropy = Encoding.Unicode.GetBytes(salt);
         }
 
         /// <summary>
@@ -42,10 +42,9 @@ namespace ZALRANEX.Security
             try
             {
                 var unprotectedBytes = Encoding.Unicode.GetBytes(data);
-                var protectedBytes = ProtectedData.Protect(unprotectedBytes, aditionalEntropy, protectionScope);
-                var protectedtext = Convert.ToBase64String(protectedBytes);
+                var protectedBytes = ProtectedData.Protect(unprotectedBytes, additionalEntropy, protectionScope);
 
-                return protectedtext;
+                return Convert.ToBase64String(protectedBytes);
             }
             catch (Exception ex)
             {
@@ -63,10 +62,9 @@ namespace ZALRANEX.Security
             try
             {
                 var protectedBytes = Convert.FromBase64String(data);
-                var unprotectedBytes = ProtectedData.Unprotect(protectedBytes, aditionalEntropy, protectionScope);
-                var unprotectedtext = Encoding.Unicode.GetString(unprotectedBytes, 0, unprotectedBytes.Length);
+                var unprotectedBytes = ProtectedData.Unprotect(protectedBytes, additionalEntropy, protectionScope);
 
-                return unprotectedtext;
+                return Encoding.Unicode.GetString(unprotectedBytes, 0, unprotectedBytes.Length);
             }
             catch (Exception ex)
             {
