@@ -18,11 +18,11 @@ namespace SSGC
                 return 0;
             }
 
-            bool rPause = false;
+            bool pause = false;
             // Integrated security is the starting assumption; giving either /User: or /Password:
             // switches it off, and Go recomputes it later from the merged values.
             var connectionData = new SQLConnectionAttributes() { UseIntegratedSecurity = true };
-            string rConfigFile = string.Empty;
+            string configFile = string.Empty;
             string destination = string.Empty;
 
             foreach (string arg in args)
@@ -34,7 +34,7 @@ namespace SSGC
                     arg.StartsWith("-?", StringComparison.CurrentCultureIgnoreCase))
                 {
                     DisplayHelp();
-                    if (rPause)
+                    if (pause)
                     {
                         Console.WriteLine(StaticLocalizer.Localize("Press the enter key to continue..."));
                         Console.ReadLine();
@@ -43,7 +43,7 @@ namespace SSGC
                 }
                 else if (arg.Equals("/Pause", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    rPause = true;
+                    pause = true;
                 }
                 else if (arg.StartsWith("/Server:", StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -77,16 +77,16 @@ namespace SSGC
                 }
                 else if (arg.StartsWith("/Config:", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    rConfigFile = arg.Substring(arg.IndexOf(":") + 1).Trim();
+                    configFile = arg.Substring(arg.IndexOf(":") + 1).Trim();
                 }
                 else if (arg.StartsWith("/JsonToYaml:", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // Conversion reads the JSON file and writes "<name>.yaml" beside it, e.g.
                     // "a.json" becomes "a.json.yaml", then exits without generating scripts.
-                    rConfigFile = arg.Substring(arg.IndexOf(":") + 1).Trim();
-                    var items = JsonConvert.DeserializeObject<GenerationOptions>(File.ReadAllText(rConfigFile));
+                    configFile = arg.Substring(arg.IndexOf(":") + 1).Trim();
+                    var items = JsonConvert.DeserializeObject<GenerationOptions>(File.ReadAllText(configFile));
                     ISerializer serializer = new Serializer();
-                    using (TextWriter writer = File.CreateText(rConfigFile + ".yaml"))
+                    using (TextWriter writer = File.CreateText(configFile + ".yaml"))
                     {
                         serializer.Serialize(writer, items);
                     }
@@ -102,12 +102,12 @@ namespace SSGC
             {
                 // An empty or missing /Config: path makes this throw, which the catch below
                 // reports as a configuration error with exit code 1.
-                FileAttributes attr = File.GetAttributes(rConfigFile);
+                FileAttributes attr = File.GetAttributes(configFile);
 
                 //configFile is a directory - iterate over it and treat each file as a configuration file.
                 if (attr.HasFlag(FileAttributes.Directory))
                 {
-                    var configFiles = Directory.GetFiles(rConfigFile, "*.yaml").ToList();
+                    var configFiles = Directory.GetFiles(configFile, "*.yaml").ToList();
                     if (configFiles.Count == 0)
                     {
                         // An empty folder only prints a warning; result stays false, so the exit
@@ -130,7 +130,7 @@ namespace SSGC
                 }
                 else
                 {
-                    result = new ScriptingProcess().Go(connectionData, destination, rConfigFile);
+                    result = new ScriptingProcess().Go(connectionData, destination, configFile);
                 }
             }
             catch (Exception ex)
@@ -141,7 +141,7 @@ namespace SSGC
 
             // The pause runs after both success and failure, so the result can be read before the
             // console window closes.
-            if (rPause)
+            if (pause)
             {
                 Console.WriteLine(StaticLocalizer.Localize("Press the enter key to continue..."));
                 Console.ReadLine();

@@ -92,7 +92,7 @@ namespace SSGC
 
             // When no objects remain, the run counts as a success, and the caller goes on to the
             // next configuration.
-            if (options.ObjectSelections.Count() == 0)
+            if (options.ObjectSelections.Count == 0)
             {
                 Console.WriteLine(StaticLocalizer.Localize("Configuration eliminated all objects. There is nothing to do."));
                 return true;
@@ -107,7 +107,7 @@ namespace SSGC
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.Message);
                 return false;
             }
 
