@@ -211,7 +211,7 @@ namespace SSGUI
             /// <summary>
             /// Protects the remembered passwords from other local operating system accounts.
             /// </summary>
-            private static readonly Protection _protection = new Protection(ZALRANEX.Security.Protection.ProtectionScope.CurrentUser, "07BF8E3B-B588-40F6-800A-00E3F9B2DADD");
+            private static readonly Protection _protection = new Protection(Protection.ProtectionScope.CurrentUser, "07BF8E3B-B588-40F6-800A-00E3F9B2DADD");
 
             /// <summary>
             /// The password as typed, kept out of the serialised output. It is carried in

@@ -10,8 +10,7 @@ namespace SSGUI.Classes
     /// </summary>
     public class ObjectTreeNode : System.Windows.Forms.TreeNode
     {
-        // Properties
-        #region
+        #region Properties
 
         /// <summary>
         /// In relational databases you group tables, views, triggers, stored procedures, and other objects into schemas.
@@ -88,31 +87,31 @@ namespace SSGUI.Classes
         //them and the selection that was made for another option is never lost when the
         //option is changed.
 
-        public bool GetFlag(ZALRANEX.ObjectTreeNodeOption option) => option switch
+        public bool GetFlag(ObjectTreeNodeOption option) => option switch
         {
-            ZALRANEX.ObjectTreeNodeOption.ExportSchema => ExportSchema,
-            ZALRANEX.ObjectTreeNodeOption.ExportData => ExportData,
-            ZALRANEX.ObjectTreeNodeOption.DataAndSchema => ExportSchema && ExportData,
-            ZALRANEX.ObjectTreeNodeOption.DoNotUpdateExistingData => DoNotUpdateExistingData,
-            ZALRANEX.ObjectTreeNodeOption.ExportCSharpModels => ExportCSharpModels,
+            ObjectTreeNodeOption.ExportSchema => ExportSchema,
+            ObjectTreeNodeOption.ExportData => ExportData,
+            ObjectTreeNodeOption.DataAndSchema => ExportSchema && ExportData,
+            ObjectTreeNodeOption.DoNotUpdateExistingData => DoNotUpdateExistingData,
+            ObjectTreeNodeOption.ExportCSharpModels => ExportCSharpModels,
             _ => false
         };
 
         /// <summary>
         /// An option not listed changes nothing, and GetFlag returns false for it.
         /// </summary>
-        public void SetFlag(ZALRANEX.ObjectTreeNodeOption option, bool value)
+        public void SetFlag(ObjectTreeNodeOption option, bool value)
         {
             switch (option)
             {
-                case ZALRANEX.ObjectTreeNodeOption.ExportSchema: ExportSchema = value; break;
-                case ZALRANEX.ObjectTreeNodeOption.ExportData: ExportData = value; break;
+                case ObjectTreeNodeOption.ExportSchema: ExportSchema = value; break;
+                case ObjectTreeNodeOption.ExportData: ExportData = value; break;
                 // DataAndSchema is not a flag of its own. With schema set and data not, it shows
                 // unticked; ticking sets both, and unticking also clears a schema chosen under
                 // ExportSchema.
-                case ZALRANEX.ObjectTreeNodeOption.DataAndSchema: ExportSchema = value; ExportData = value; break;
-                case ZALRANEX.ObjectTreeNodeOption.DoNotUpdateExistingData: DoNotUpdateExistingData = value; break;
-                case ZALRANEX.ObjectTreeNodeOption.ExportCSharpModels: ExportCSharpModels = value; break;
+                case ObjectTreeNodeOption.DataAndSchema: ExportSchema = value; ExportData = value; break;
+                case ObjectTreeNodeOption.DoNotUpdateExistingData: DoNotUpdateExistingData = value; break;
+                case ObjectTreeNodeOption.ExportCSharpModels: ExportCSharpModels = value; break;
             }
         }
 
@@ -120,8 +119,8 @@ namespace SSGUI.Classes
         /// Any object can be checked for its schema alone; every other option applies only
         /// to tables and to the folders that hold them.
         /// </summary>
-        public bool IsAllowedIn(ZALRANEX.ObjectTreeNodeOption option)
-            => option == ZALRANEX.ObjectTreeNodeOption.ExportSchema
+        public bool IsAllowedIn(ObjectTreeNodeOption option)
+            => option == ObjectTreeNodeOption.ExportSchema
                || Type == BasicSQLObjectType.Table || Type == BasicSQLObjectType.Folder;
 
         #endregion

@@ -116,7 +116,7 @@ namespace SSGUI.Forms
                 {
                     // For example, Current 250 of TotalCount 1000 appends " (25.00%)". The
                     // percentage is omitted when TotalCount is 0 or less.
-                    newText += " (" + ((double)status.Current / (double)status.TotalCount * 100.0).ToString("N2") + "%)";
+                    newText += " (" + ((double)status.Current / status.TotalCount * 100.0).ToString("N2") + "%)";
                 }
 
                 listViewLog.Items[index].Text = newText;
@@ -128,7 +128,7 @@ namespace SSGUI.Forms
 
             if (status.TotalCount > 0)
             {
-                text += " (" + ((double)status.Current / (double)status.TotalCount * 100.0).ToString("N2") + "%)";
+                text += " (" + ((double)status.Current / status.TotalCount * 100.0).ToString("N2") + "%)";
             }
 
             // The key is used as the item name so that later statuses with the same key find this

@@ -700,13 +700,13 @@ namespace SSGUI.Forms
             }
 
 
-            if (radioButtonScriptToIndividualFiles.Checked == true && ((IEnumerable<char>)(textBoxOutputDirectory.Text)).IsNullOrEmpty())
+            if (radioButtonScriptToIndividualFiles.Checked && string.IsNullOrEmpty(textBoxOutputDirectory.Text))
             {
                 MessageBox.Show(StaticLocalizer.Localize("You must select an output folder if you are scripting to individual files."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
-            if (radioButtonScriptToSingleFile.Checked == true && ((IEnumerable<char>)(textBoxOutputFile.Text)).IsNullOrEmpty())
+            if (radioButtonScriptToSingleFile.Checked && string.IsNullOrEmpty(textBoxOutputFile.Text))
             {
                 MessageBox.Show(StaticLocalizer.Localize("You must select an output file if you are scripting to a single file."), StaticLocalizer.Localize("Invalid Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
