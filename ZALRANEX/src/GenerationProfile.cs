@@ -289,8 +289,8 @@ namespace ZALRANEX
         public class ProfileDocument
         {
             public ProfileConnection? ConnectionInfo { get; set; }
-            public ZALRANEX.Attributes.SQLScriptingOptions? SQLScriptingOptions { get; set; }
-            public ZALRANEX.Attributes.DestinationOptions? DestinationOptions { get; set; }
+            public SQLScriptingOptions? SQLScriptingOptions { get; set; }
+            public DestinationOptions? DestinationOptions { get; set; }
             public ScriptTypes? ScriptTypes { get; set; }
 
             public bool ScriptSchemaExplicitExclude { get; set; }
@@ -305,7 +305,7 @@ namespace ZALRANEX
             public bool ScriptCSharpModelsExplicitExclude { get; set; }
             public List<string>? ScriptCSharpModelsList { get; set; }
 
-            public ZALRANEX.Attributes.CodeScriptingOptions? CodeScriptingOptions { get; set; }
+            public CodeScriptingOptions? CodeScriptingOptions { get; set; }
         }
 
         /// <summary>

@@ -30,15 +30,11 @@ namespace ZALRANEX
                 cn.Open();
 
                 // The result is compared to "AZURE" with case ignored. A null result would throw
-                // on Equals, and that error is rethrown.
+                // on Equals, and that error reaches the caller.
                 var query = EmbeddedResourceReader.LoadText("Scripts\\GetEngineEdition.sql");
                 var engineEdition = cn.GetSQLValue<string>(query);
 
                 return engineEdition.Equals("AZURE", StringComparison.CurrentCultureIgnoreCase);
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
